@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+class FormEditTeamMasterSelect : Form	{
+	private ListViewFighterList listView;
+	public static int selectedFighter;
+	public FormEditTeamMasterSelect(Team _team) {
+		Icon = App.icon;
+		FormBorderStyle = FormBorderStyle.Fixed3D;
+		Text = "マスター選択";
+		Size = new Size(1024, 768);
+		Controls.Add(listView = new ListViewFighterList( ));
+		listView.Dock = DockStyle.Fill;
+		listView.DoubleClick += new EventHandler(listView_DoubleClick);
+		selectedFighter = 0;
+	}
+	private void listView_DoubleClick(object snder, EventArgs e) {
+		selectedFighter = listView.list[listView.SelectedIndices[0]];
+		DialogResult = DialogResult.OK;
+		Close();
+	}
+}

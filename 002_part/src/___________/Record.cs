@@ -1,0 +1,162 @@
+/// <summary>
+/// 最多勝利などの記録を管理する。1要素を管理するための個別クラスと、全記録を保持するクラスの二つがある
+/// </summary>
+class Record
+{
+	public enum enumTitle
+	{
+		win, // 最多勝利選手
+		successiveWin, // 最多連勝選手
+		salary, // 最高年俸選手
+		matchless, // 不敗神話選手
+		len,
+	}
+
+	public string title;
+	public int year;
+	public string holder;
+	public int record;
+
+	public Record(string _title)
+	{
+		init(_title, -1, "", 0);
+	}
+
+	public Record(string _title, int _year, string _holder, int _record)
+	{
+		init(_title, _year, _holder, _record);
+	}
+
+	private void init(string _title, int _year, string _holder, int _record)
+	{
+		title = _title;
+		year = _year;
+		holder = _holder;
+		record = _record;
+	}
+
+	public class Collection
+	{
+		public Record[] data = new Record[]{
+            new Record("最多勝"),
+            new Record("最多連勝"),
+            new Record("最高年俸"),
+            new Record("不敗神話")
+		};
+		public int len
+		{
+			get
+			{
+				return data.Length;
+			}
+		}
+		public Record this[enumTitle _title]
+		{
+			get
+			{
+				return data[(int)_title];
+			}
+			set
+			{
+				data[(int)_title] = value;
+			}
+		}
+		public Record this[int _index]
+		{
+			get
+			{
+				return data[_index];
+			}
+			set
+			{
+				data[_index] = value;
+			}
+		}
+		public void reset()
+		{
+			for (int i = 0; i < (int)enumTitle.len; i++)
+			{
+				Record record = data[i];
+				record.year = -1;
+				record.holder = "";
+				record.record = 0;
+			}
+		}
+	}
+
+	public static Collection data = new Collection();
+
+	// 記録を更新する
+	public static void update()
+	{
+		string fullname = "複数名";
+		for (int i = 0; i < Fighter.data.len; i++)
+		{
+			Fighter f = Fighter.data[i];
+			if (f != null)
+			{
+				// 最多勝利
+				if (data[enumTitle.win].record < f.win)
+				{
+					data[0].year = App.year;
+					data[0].holder = f.getFullName();
+					data[(int)Record.enumTitle.win].record = f.win;
+				}
+				// 1位が複数人数
+				else if (data[enumTitle.win].record == f.win && f.getFullName() != data[0].holder)
+				{
+					data[0].year = App.year;
+					data[0].holder = fullname;
+				}
+
+				// 最多連勝
+				if (data[enumTitle.successiveWin].record < f.successiveWin)
+				{
+					data[1].year = App.year;
+					data[1].holder = f.getFullName();
+					data[(int)Record.enumTitle.successiveWin].record = f.successiveWin;
+				}
+				// 1位が複数人数
+				else if (data[enumTitle.successiveWin].record == f.successiveWin
+							&& f.getFullName() != data[1].holder
+				)
+				{
+					data[1].year = App.year;
+					data[1].holder = fullname;
+				}
+
+				// 最高年俸
+				if (data[enumTitle.salary].record < f.salary)
+				{
+					data[2].year = App.year;
+					data[2].holder = f.getFullName();
+					data[(int)Record.enumTitle.salary].record = (int)f.salary;
+				}
+				// 1位が複数人数
+				else if (data[enumTitle.salary].record == f.salary && f.getFullName() != data[2].holder)
+				{
+					data[2].year = App.year;
+					data[2].holder = fullname;
+				}
+
+				// 不敗神話
+				if(f.loss == 0 && f.draw == 0)
+				{
+					if (data[enumTitle.matchless].record < f.win)
+					{
+						data[3].year = App.year;
+						data[3].holder = f.getFullName();
+						data[(int)Record.enumTitle.matchless].record = f.win;
+					}
+					// 1位が複数人数
+					else if (data[enumTitle.matchless].record == f.win && f.getFullName() != data[3].holder)
+					{
+						data[3].year = App.year;
+						data[3].holder = fullname;
+					}
+				}
+
+			}
+		}
+	}
+}
