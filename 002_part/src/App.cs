@@ -8,8 +8,8 @@ class App
     public const string title = "格闘技団体シミュレータ";
     public const string productKey = "XXXXX-XXXXX-XXXXX-XXXXX-XXXXX";
 
-    public static Icon icon = new Icon(Directory.GetCurrentDirectory() + @"\格闘団体シミュレータ.ico");
-    public static string productKeyPath = Directory.GetCurrentDirectory() + @"\productKey";
+    public static Icon icon = new Icon(Path.Combine(Directory.GetCurrentDirectory(), "格闘団体シミュレータ.ico"));
+    public static string productKeyPath = Path.Combine(Directory.GetCurrentDirectory(), "productKey");
     public static bool registered = false;
 
     public static System.Random rand = new System.Random();

@@ -327,8 +327,8 @@ class Match
         {
             second = maxSecond;
             log = "ここで終了のゴング、時間切れ引き分けです！";
-            Event.data[team].result[card, 0] = Event.enumResult.drawJudge;
-            Event.data[team].result[card, 1] = Event.enumResult.drawJudge;
+            Event.data[team].result[card, 0] = Event.enumResult.draw;
+            Event.data[team].result[card, 1] = Event.enumResult.draw;
             Event.data[team].detail[card] = getTimeString() + " 時間切れ引き分け";
         }
         else if (position[0] == enumPosition.stand && position[1] == enumPosition.stand) // 共に立っている状態。

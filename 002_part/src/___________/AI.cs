@@ -119,7 +119,7 @@ class AI
                 _team.money -= Fighter.data[list[0]].salary;  // 契約金支払い
 
                 //スタイルの手直し
-                if (Fighter.data[list[0]].style == Fighter.enumStyle.unknown)
+                if (Fighter.data[list[0]].style == Fighter.enumStyle.none)
                 {
                     Fighter.data[list[0]].style = Fighter.data[_team.master].style;
                 }

@@ -175,8 +175,6 @@ class Event
 					}
 					// 勝った団体に賞金付与
 					Team.data[winTeam].money += earn;
-					// 主催団体から場所代を差し引く
-					Team.data[_id].money -= Place.data[data[_id].place].cost;
 					TabPageLog.writeLine(Team.data[winTeam].name + " が勝利し、興行収入 " + Util.toStr(earn) + "円を獲得しました。");
 					if (winTeam == App.playerTeam)
 					{

@@ -883,7 +883,7 @@ public class Fighter
     {
         // 団体所有金 + 人気で給料
         float teamMoney = 100000000;
-        if (0 < team)
+        if (0 <= team)
         {
             teamMoney += Team.data[team].money / Team.data[team].getFighterCount();
         }

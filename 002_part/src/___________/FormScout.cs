@@ -120,7 +120,7 @@ class FormScout : Form
             Fighter.data[f].team = App.playerTeam;
 
             //スタイルの手直し
-            if(Fighter.data[f].style == Fighter.enumStyle.unknown){
+            if(Fighter.data[f].style == Fighter.enumStyle.none){
                 Fighter.data[f].style = Fighter.data[Team.data[Fighter.data[f].team].master].style;
             }
 

@@ -52,8 +52,8 @@ class ListViewFighter : ListView {
 		this.Items.Add(new ListViewItem(new string[] { "持久", Util.statusToString(f.getStamina()) }));
 		this.Items.Add(new ListViewItem(new string[] { "闘志", Util.statusToString(f.getFight()) }));
 		this.Items.Add(new ListViewItem(new string[] { "忍耐", Util.statusToString(f.getPatience()) }));
-		this.Items.Add(new ListViewItem(new string[] { "立技", Util.statusToString(f.status[(int)Fighter.enumStatusType.standWaza]) }));
-		this.Items.Add(new ListViewItem(new string[] { "投技", Util.statusToString(f.status[(int)Fighter.enumStatusType.throwWaza]) }));
-		this.Items.Add(new ListViewItem(new string[] { "極技", Util.statusToString(f.status[(int)Fighter.enumStatusType.kansetsuWaza]) }));
+		this.Items.Add(new ListViewItem(new string[] { "立技", Util.statusToString(f.status[(int)Fighter.enumStatus.strike]) }));
+		this.Items.Add(new ListViewItem(new string[] { "投技", Util.statusToString(f.status[(int)Fighter.enumStatus.tackle]) }));
+		this.Items.Add(new ListViewItem(new string[] { "極技", Util.statusToString(f.status[(int)Fighter.enumStatus.grapple]) }));
 	}
 }

@@ -185,7 +185,7 @@ public class Game {
 									}
 								}
 
-								if (Option.watch == Option.enumWatch.no) {
+								if (Option.watch == Option.enumWatch.none) {
 									watchFlag = false;
 								} else if (Option.watch == Option.enumWatch.playerOnly && !teamPlayer) {
 									watchFlag = false;

@@ -6,7 +6,7 @@ using System.Drawing;
 class App {
 	public const string title = "格闘技団体シミュレータ";
 	
-	public static Icon icon = new Icon(Directory.GetCurrentDirectory() + @"\格闘団体シミュレータ.ico");
+	public static Icon icon = new Icon(Path.Combine(Directory.GetCurrentDirectory(), "格闘団体シミュレータ.ico"));
 
 	public static int year;
 	public static int month;
@@ -14,7 +14,7 @@ class App {
 
 	public static int playerTeam;
 
-	public static string productKeyPath = Directory.GetCurrentDirectory() + @"\productKey";
+	public static string productKeyPath = Path.Combine(Directory.GetCurrentDirectory(), "productKey");
 	public const string productKey = "XXXXX-XXXXX-XXXXX-XXXXX-XXXXX";
 	public static bool registered = false;
 

@@ -70,7 +70,7 @@ class ListViewTeamList : ListView {
 				Items[i].SubItems[(int)enumColumn.style].Text = (0<=team.master) ? Fighter.styleToString(Fighter.data[team.master].style) : "";
 				Items[i].SubItems[(int)enumColumn.master].Text = (0<=team.master) ? Fighter.data[team.master].getFullName() : "";
 			}
-			Items[i].SubItems[(int)enumColumn.money].Text = (team.money - team.money%10000).toStr() + "円";
+			Items[i].SubItems[(int)enumColumn.money].Text = Util.toStr(team.money - team.money%10000) + "円";
 			Items[i].SubItems[(int)enumColumn.fighterCount].Text = team.getFighterCount().ToString();
 			Items[i].SubItems[(int)enumColumn.win].Text = team.win.ToString();
 			Items[i].SubItems[(int)enumColumn.loss].Text = team.loss.ToString();

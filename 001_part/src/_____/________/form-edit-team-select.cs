@@ -48,7 +48,7 @@ class FormEditTeamSelect : Form {
 		if(MessageBox.Show(Team.data[id].name + " を削除しますか？", "団体の削除の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
 			for(var i=0; i<Fighter.data.len; i++) {
 				if(Fighter.data[i] != null && Fighter.data[i].team == id) {
-					Fighter.data[i].team = 0;
+					Fighter.data[i].team = -1;
 					MessageBox.Show(Fighter.data[i].getFullName() + " の所属がフリーになりました。", App.title, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 			}

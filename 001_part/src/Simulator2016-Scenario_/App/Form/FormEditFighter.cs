@@ -405,21 +405,21 @@ class FormEditFighter : Form
 		}
 
 
-		labelStatus[(int)Fighter.enumStatus.strength   ].Text = "筋力:";
-		labelStatus[(int)Fighter.enumStatus.agility    ].Text = "敏捷:";
-		labelStatus[(int)Fighter.enumStatus.durability ].Text = "持久:";
-		labelStatus[(int)Fighter.enumStatus.pugnacity  ].Text = "闘志:";
-		labelStatus[(int)Fighter.enumStatus.fortitude  ].Text = "忍耐:";
-		labelStatus[(int)Fighter.enumStatus.striking   ].Text = "打技:";
-		labelStatus[(int)Fighter.enumStatus.submission ].Text = "投技:";
+		labelStatus[(int)Fighter.enumStatus.power      ].Text = "筋力:";
+		labelStatus[(int)Fighter.enumStatus.speed      ].Text = "敏捷:";
+		labelStatus[(int)Fighter.enumStatus.stamina    ].Text = "持久:";
+		labelStatus[(int)Fighter.enumStatus.fight      ].Text = "闘志:";
+		labelStatus[(int)Fighter.enumStatus.patience   ].Text = "忍耐:";
+		labelStatus[(int)Fighter.enumStatus.strike     ].Text = "打技:";
+		labelStatus[(int)Fighter.enumStatus.tackle     ].Text = "投技:";
 		labelStatus[(int)Fighter.enumStatus.grapple    ].Text = "極技:";
 	
 		Label labelPowerMaenig;
 		Controls.Add(labelPowerMaenig = new Label());
 		labelPowerMaenig.Text = "ﾊﾟﾜｰ:";
 		labelPowerMaenig.Width  = labelPowerMaenig.Width / 2;
-		labelPowerMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.strength].Left + comboBoxStatusMax[(int)Fighter.enumStatus.strength].Width;
-		labelPowerMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.strength].Top;
+		labelPowerMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.power].Left + comboBoxStatusMax[(int)Fighter.enumStatus.power].Width;
+		labelPowerMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.power].Top;
 		labelPowerMaenig.TextAlign = ContentAlignment.MiddleRight;
 			
 		Controls.Add(labelPower = new Label());
@@ -436,8 +436,8 @@ class FormEditFighter : Form
 		Controls.Add(labelSpeedMaenig = new Label());
 		labelSpeedMaenig.Text = "ｽﾋﾟｰﾄﾞ:";
 		labelSpeedMaenig.Width  = labelSpeedMaenig.Width / 2;
-		labelSpeedMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.agility].Left + comboBoxStatusMax[(int)Fighter.enumStatus.agility].Width;
-		labelSpeedMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.agility].Top;
+		labelSpeedMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.speed].Left + comboBoxStatusMax[(int)Fighter.enumStatus.speed].Width;
+		labelSpeedMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.speed].Top;
 		labelSpeedMaenig.TextAlign = ContentAlignment.MiddleRight;
 			
 		Controls.Add(labelSpeed = new Label());
@@ -454,8 +454,8 @@ class FormEditFighter : Form
 		Controls.Add(labelStaminaMaenig = new Label());
 		labelStaminaMaenig.Text = "ｽﾀﾐﾅ:";
 		labelStaminaMaenig.Width  = labelStaminaMaenig.Width / 2;
-		labelStaminaMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.durability].Left + comboBoxStatusMax[(int)Fighter.enumStatus.durability].Width;
-		labelStaminaMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.durability].Top;
+		labelStaminaMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Left + comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Width;
+		labelStaminaMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Top;
 		labelStaminaMaenig.TextAlign = ContentAlignment.MiddleRight;
 			
 		Controls.Add(labelStamina = new Label());
@@ -512,24 +512,24 @@ class FormEditFighter : Form
 		Text += " - 選手エディット";
 
 		float power  = Fighter.getPower(
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.strength].Text)),
+									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text)),
 									Convert.ToSingle(                                                  comboBoxHeight.Text),
 									(Fighter.enumSex)										                                  comboBoxSex.SelectedIndex,
 									Convert.ToInt32(                                                      comboBoxAge.Text));
 		labelPower. Text = statusToRank(power);
 		float speed  = Fighter.getSpeed(
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.agility ].Text)),
+									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.speed ].Text)),
 									Convert.ToInt32(                                                   comboBoxAge.   Text),
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.strength].Text)));
+									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text)));
 		labelSpeed. Text = statusToRank(speed);
 		float stamina  = Fighter.getStamina(
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.durability].Text)),
+									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.stamina].Text)),
 									Convert.ToInt32(                                                    comboBoxAge.Text),
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.strength  ].Text)));
+									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text)));
 		labelStamina. Text = statusToRank(stamina);
 		float weight = Fighter.getWeight(
 									Convert.ToSingle(										comboBoxHeight.Text),
-									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.strength].Text));
+									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text));
 		labelWeight.Text = (Convert.ToInt32 (weight)).ToString()+"kg";
 	}
 
