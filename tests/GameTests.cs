@@ -47,7 +47,7 @@ public class GameTests : IDisposable
     static Button button(Control c, string text) => All(c).OfType<Button>().First(b => b.Text == text);
 
     [Fact]
-    public void New_game_from_the_title_founds_the_player_team_and_opens_the_main_window()
+    public void New_game_from_the_title_founds_the_player_team_and_plays_a_week()
     {
         App.clear();
         int master = -1;
@@ -60,7 +60,7 @@ public class GameTests : IDisposable
             Do(f => All(f).OfType<TextBox>().First().Text = "", "OK"),
             Click("OK"), // 名前を入力して下さい！
             Do(f => All(f).OfType<TextBox>().First().Text = "テスト団体", "OK"),
-            On<FormMain>(Do(f => { log = TabPageLog.readToEnd(); f.Close(); })),
+            On<FormMain>(f => week(f, ref log)),
             Click("No"), // 保存しますか？
             Click("終了")))
         {
@@ -78,7 +78,46 @@ public class GameTests : IDisposable
             if (Team.data[i] != null)
                 Assert.Equal(i, Fighter.data[Team.data[i].master].team);
         Assert.Contains("テスト団体 を立ち上げました。", log);
+        Assert.Contains("1年目 1月 2週", log);
+        Assert.Equal(16, Team.getCount());
         Assert.Null(Game.formMain);
+    }
+
+    // On the main window: 日程進行 once, then close it when the next week has come.
+    bool proceeded;
+    bool week(Form f, ref string log)
+    {
+        if (App.week == 1)
+        {
+            if (!proceeded && f.Enabled)
+            {
+                log = TabPageLog.readToEnd(); // 日程進行 clears the log
+                f.BeginInvoke((Action)f.Menu.MenuItems[1].MenuItems[0].PerformClick);
+                proceeded = true;
+            }
+            return false;
+        }
+        if (!f.Enabled)
+            return false;
+        log += TabPageLog.readToEnd();
+        f.BeginInvoke((Action)f.Close);
+        return true;
+    }
+
+    [Fact]
+    public void Proceeding_stops_after_year_one_while_unregistered()
+    {
+        found(0, 1, 100000000);
+        App.year = 2;
+        var main = new FormMain();
+        main.Show();
+        using (var d = new Dialogs(Click("OK"), Click("No")))
+        {
+            Raise(main, "proceed", null, EventArgs.Empty);
+            Assert.Contains(d.Seen, s => s.Contains("送金登録が完了していないので、ここで中断します"));
+            Assert.True(d.Done);
+        }
+        Assert.True(main.IsDisposed);
     }
 
     [Fact]
