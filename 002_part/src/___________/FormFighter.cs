@@ -8,7 +8,7 @@ class FormFighter : Form
         Fighter fighter = Fighter.data[_fighter];
         Icon = App.icon;
         this.Text = fighter.getFullName() + " - 選手情報";
-        this.Size = new Size(208, 304);
+        this.Size = new Size(240, 336);
         FormBorderStyle = FormBorderStyle.Fixed3D;
 
         // 情報作成
