@@ -122,3 +122,17 @@ sealed class Dialogs : IDisposable
         o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
             .Invoke(o, args);
 }
+
+// A test's own folder for the files it saves, removed after it.
+public abstract class Scratch : IDisposable
+{
+    protected readonly string dir = Path.Combine(Path.GetTempPath(), "kds-" + Guid.NewGuid().ToString("N"));
+
+    protected Scratch()
+    {
+        Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        Directory.CreateDirectory(dir);
+    }
+
+    public void Dispose() => Directory.Delete(dir, true);
+}

@@ -12,19 +12,13 @@ using EFile = Edit::File;
 using ETeam = Edit::Team;
 
 // The scenario editor's jobs, through its own classes as Edit.Main and its forms join them.
-public class EditorTests : IDisposable
+public class EditorTests : Scratch
 {
-    readonly string dir = Path.Combine(Path.GetTempPath(), "kds-" + Guid.NewGuid().ToString("N"));
-
     public EditorTests()
     {
-        Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-        Directory.CreateDirectory(dir);
         EApp.clear();
         EApp.playerTeam = -1;
     }
-
-    public void Dispose() => Directory.Delete(dir, true);
 
     static T field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);

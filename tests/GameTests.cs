@@ -7,22 +7,16 @@ using Xunit;
 using static Dialogs;
 
 // The game's jobs, through its own classes as Game.Main and its forms join them.
-public class GameTests : IDisposable
+public class GameTests : Scratch
 {
-    readonly string dir = Path.Combine(Path.GetTempPath(), "kds-" + Guid.NewGuid().ToString("N"));
-
     public GameTests()
     {
-        Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-        Directory.CreateDirectory(dir);
         App.clear();
         App.registered = false;
         Option.watch = Option.enumWatch.playerOnly;
         while (0 <= FighterGenerator.addRand())
             ;
     }
-
-    public void Dispose() => Directory.Delete(dir, true);
 
     // A team of the given free fighters, the first one its master, all rested.
     static Team found(int id, int count, long money)

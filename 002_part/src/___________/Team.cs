@@ -150,10 +150,6 @@ public class Team
 		{
 			get
 			{
-				if (_index < 0)
-				{
-					return null;
-				}
 				return data[_index];
 			}
 			set
