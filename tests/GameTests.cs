@@ -198,6 +198,7 @@ public class GameTests : Scratch
             i => Assert.Equal(Traning.enumType.normal, Fighter.data[i].traning));
         Assert.Equal(Event.enumType.normal, Event.data[1].type);
         Assert.Equal(5, Event.getCardCount(1));
+        Assert.Equal(5, Event.getCardCount());
     }
 
     [Fact]
@@ -332,6 +333,7 @@ public class GameTests : Scratch
         var form = new FormSetEventCard(Event.enumType.team, 0, 1, 0);
         Assert.Equal(new[] { 1, 0 }, Event.data[0].team);
         Assert.Equal(Event.enumType.team, Event.data[0].type);
+        Assert.InRange(Event.getAudienec(0), 1, Place.data[Event.data[0].place].seat); // bouts 4 and 5 have no blue fighter yet
         Assert.All(Enumerable.Range(0, 3), j => Assert.Equal(1, Fighter.data[Event.data[0].card[j, 0]].team));
         Assert.All(Enumerable.Range(0, 3), j => Assert.Equal(0, Fighter.data[Event.data[0].card[j, 1]].team));
         var slots = (Button[,])typeof(FormSetEventCard).GetField("buttonFighter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -429,9 +431,17 @@ public class GameTests : Scratch
     }
 
     [Fact]
-    public void Team_list_opens_a_team_fighter_list_and_a_fighter()
+    public void Team_list_opens_a_team_fighter_list_and_a_fighter_and_sorts_a_team_without_master()
     {
         var team = found(5, 3, 100000000);
+        Fighter.data[team.master].style = Fighter.enumStyle.karate;
+        found(6, 1, 100000000).master = -1;
+        var sorted = new ListViewTeamList();
+        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(1)); // スタイル
+        Assert.Equal(new[] { 6, 5 }, sorted.list.Take(2));
+        Assert.Equal("", sorted.Items[0].SubItems[2].Text);
+        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(2)); // マスター
+        Assert.Equal(new[] { 5, 6 }, sorted.list.Take(2));
         string fighterList = null, fighter = null;
         using (var d = new Dialogs(
             DoubleClick((l, i) => ((ListViewTeamList)l).list[i] == 5),
@@ -476,11 +486,13 @@ public class GameTests : Scratch
     }
 
     [Fact]
-    public void Dismissal_frees_the_fighter_and_empties_the_master_post()
+    public void Dismissal_frees_the_fighter_and_empties_the_master_post_that_a_scouted_fighter_takes()
     {
         App.playerTeam = 0;
         var team = found(0, 2, 100000000);
         int master = team.master;
+        int scouted = Enumerable.Range(0, Fighter.data.len).First(i => Fighter.data[i].team < 0);
+        Fighter.data[scouted].style = Fighter.enumStyle.none;
         var main = new FormMain();
         main.Show();
         var tab = All(main).OfType<TabPageTeam>().First();
@@ -491,15 +503,23 @@ public class GameTests : Scratch
             DoubleClick((l, i) => ((ListViewFighterList)l).list[i] == master),
             Click("Yes"),
             Click("OK"),
-            Do(f => f.Close())))
+            Do(f => f.Close()),
+            DoubleClick((l, i) => ((ListViewFighterList)l).list[i] == scouted),
+            Click("Yes"),
+            Click("OK")))
         {
             button(tab, "団体情報").PerformClick();
             button(tab, "解雇").PerformClick();
+            Assert.Equal(-1, team.master);
+            Assert.Equal(1, team.getFighterCount());
+            button(tab, "スカウト").PerformClick();
+            Assert.True(d.Done, string.Join("\n", d.Seen));
         }
         Assert.Contains("2人", info);
         Assert.Equal(-1, Fighter.data[master].team);
-        Assert.Equal(-1, team.master);
-        Assert.Equal(1, team.getFighterCount());
+        Assert.Equal(scouted, team.master);
+        Assert.Equal(0, Fighter.data[scouted].team);
+        Assert.Equal(2, team.getFighterCount());
         main.DialogResult = DialogResult.Abort;
         main.Close();
     }

@@ -77,7 +77,10 @@ class Event
 		int count = 0;
 		for (int i = 0; i < 16; i++)
 		{
-			count += getCardCount(i);
+			if (data[i] != null)
+			{
+				count += getCardCount(i);
+			}
 		}
 		return count;
 	}
@@ -238,7 +241,7 @@ class Event
 			case enumType.normal:
 			case enumType.team:
 				for (int i = 0; i < cardMaxLen; i++) {
-					if (0 <= data[_id].card[i, 0]) {
+					if (0 <= data[_id].card[i, 0] && 0 <= data[_id].card[i, 1]) {
 						popDiff += Fighter.data[data[_id].card[i, 0]].popularity
 							* Fighter.data[data[_id].card[i, 1]].popularity;
 					}

@@ -119,14 +119,14 @@ class FormScout : Form
             PanelCalenderMoney.update();
             Fighter.data[f].team = App.playerTeam;
 
-            //スタイルの手直し
-            if(Fighter.data[f].style == Fighter.enumStyle.none){
-                Fighter.data[f].style = Fighter.data[Team.data[Fighter.data[f].team].master].style;
-            }
-
             //マスターが登録されていないならこの選手をマスターにする
             if(Team.data[App.playerTeam].master < 0){
                 Team.data[App.playerTeam].master = f;
+            }
+
+            //スタイルの手直し
+            if(Fighter.data[f].style == Fighter.enumStyle.none){
+                Fighter.data[f].style = Fighter.data[Team.data[Fighter.data[f].team].master].style;
             }
 
             Team.data[App.playerTeam].scout = true;

@@ -113,6 +113,10 @@ class ListViewTeamList : ListView
                 Items[i].SubItems[(int)enumColumn.style].Text = (0 <= team.master ? Fighter.styleToString(Fighter.data[team.master].style) : "");
                 Items[i].SubItems[(int)enumColumn.master].Text = (0 <= team.master ? Fighter.data[team.master].getFullName() : "");
             }
+            else
+            {
+                Items[i].SubItems[(int)enumColumn.style].Text = Items[i].SubItems[(int)enumColumn.master].Text = "";
+            }
             
             Items[i].SubItems[(int)enumColumn.money].Text = Util.toStr(team.money - team.money % 10000) + "円";
             Items[i].SubItems[(int)enumColumn.fighterCount].Text = team.getFighterCount().ToString();
@@ -142,6 +146,22 @@ class ListViewTeamList : ListView
         int bbb = list[x];
         list[x] = list[y];
         list[y] = bbb;
+    }
+
+    /// <summary>
+    /// マスターのスタイル（マスターがいなければスタイル無し）
+    /// </summary>
+    private Fighter.enumStyle getMasterStyle(int _team)
+    {
+        return 0 <= Team.data[_team].master ? Fighter.data[Team.data[_team].master].style : Fighter.enumStyle.none;
+    }
+
+    /// <summary>
+    /// マスターのランク（マスターがいなければ0）
+    /// </summary>
+    private float getMasterRank(int _team)
+    {
+        return 0 <= Team.data[_team].master ? Fighter.data[Team.data[_team].master].getRank() : 0;
     }
 
     /// <summary>
@@ -188,8 +208,8 @@ class ListViewTeamList : ListView
 
                     case enumColumn.style://--    スタイル
                         if (
-                            (mySorting == SortOrder.Descending && (Fighter.data[Team.data[list[i + 1]].master].style < Fighter.data[Team.data[list[i]].master].style))
-                            || (mySorting == SortOrder.Ascending && (Fighter.data[Team.data[list[i]].master].style < Fighter.data[Team.data[list[i + 1]].master].style))
+                            (mySorting == SortOrder.Descending && (getMasterStyle(list[i + 1]) < getMasterStyle(list[i])))
+                            || (mySorting == SortOrder.Ascending && (getMasterStyle(list[i]) < getMasterStyle(list[i + 1])))
                             )
                         {
                             swapList(i, i + 1);
@@ -200,8 +220,8 @@ class ListViewTeamList : ListView
 
                     case enumColumn.master://----------    マスター
                         if (
-                            (mySorting == SortOrder.Descending && (Fighter.data[Team.data[list[i + 1]].master].getRank() > Fighter.data[Team.data[list[i]].master].getRank()))
-                            || (mySorting == SortOrder.Ascending && (Fighter.data[Team.data[list[i]].master].getRank() > Fighter.data[Team.data[list[i + 1]].master].getRank()))
+                            (mySorting == SortOrder.Descending && (getMasterRank(list[i + 1]) > getMasterRank(list[i])))
+                            || (mySorting == SortOrder.Ascending && (getMasterRank(list[i]) > getMasterRank(list[i + 1])))
                             )
                         {
                             swapList(i, i + 1);
