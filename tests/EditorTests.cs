@@ -82,7 +82,7 @@ public class EditorTests : Scratch
             Do(f =>
             {
                 field<TextBox>(f, "textBoxName").Text = "北海ジム";
-                field<TextBox>(f, "textBoxMoney").Text = "30000000";
+                field<TextBox>(f, "textBoxMoney").Text = "100000000";
             }, "OK"),
             Do(f => f.Close())))
         {
@@ -92,8 +92,32 @@ public class EditorTests : Scratch
             Assert.True(d.Done, string.Join("\n", d.Seen));
         }
         var team = ETeam.data[0];
-        Assert.Equal(new object[] { "北海ジム", 30000000L, 4 }, new object[] { team.name, team.money, team.master });
+        Assert.Equal(new object[] { "北海ジム", 100000000L, 4 }, new object[] { team.name, team.money, team.master });
         Assert.Equal(0, EFighter.data[4].team);
+        Assert.Equal("1億円", new Edit::ListViewTeamList().Items[0].SubItems[3].Text);
+    }
+
+    [Fact]
+    public void Master_of_another_team_is_refused_and_a_cancelled_team_leaves_its_chosen_master_free()
+    {
+        scenario();
+        using (var d = new Dialogs(
+            Do(f => Raise(f, "add", null, EventArgs.Empty)),
+            Click("変更"),
+            DoubleClick((l, i) => ((Edit::ListViewFighterList)l).list[i] == 2),
+            Click("OK"), // 森太郎 は他団体の所属選手です！
+            DoubleClick((l, i) => ((Edit::ListViewFighterList)l).list[i] == 5),
+            Click("キャンセル"),
+            Do(f => f.Close())))
+        {
+            new Edit::FormEditTeamSelect().ShowDialog();
+            Assert.Contains(d.Seen, s => s.Contains("森太郎 は他団体の所属選手です"));
+            Assert.True(d.Done, string.Join("\n", d.Seen));
+        }
+        Assert.Null(ETeam.data[1]);
+        Assert.Equal(-1, EFighter.data[5].team);
+        Assert.Equal(3, EFighter.data[2].team);
+        Assert.Equal(2, ETeam.data[3].master);
     }
 
     [Fact]
@@ -185,10 +209,17 @@ public class EditorTests : Scratch
     }
 
     [Fact]
-    public void Saving_is_refused_while_a_team_has_no_master_and_new_empties_the_scenario()
+    public void Team_without_master_sorts_in_the_list_but_saving_is_refused_and_new_empties_the_scenario()
     {
         scenario();
         ETeam.data[3].master = -1;
+        EFighter.data[0].style = EFighter.enumStyle.karate;
+        var sorted = new Edit::ListViewTeamList();
+        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(1)); // スタイル
+        Assert.Equal(new[] { 3, 0 }, sorted.list.Take(2));
+        Assert.Equal("", sorted.Items[0].SubItems[2].Text);
+        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(2)); // マスター
+        Assert.Equal(new[] { 0, 3 }, sorted.list.Take(2));
         var form = new Edit::FormEdit();
         using (var d = new Dialogs(Click("OK"), Click("No")))
         {

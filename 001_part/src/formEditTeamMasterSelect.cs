@@ -5,7 +5,9 @@ using System.Drawing;
 class FormEditTeamMasterSelect : Form	{
 	private ListViewFighterList listView;
 	public static int selectedFighter;
+	private Team team;
 	public FormEditTeamMasterSelect(Team _team) {
+		team = _team;
 		Icon = App.icon;
 		FormBorderStyle = FormBorderStyle.Fixed3D;
 		Text = "マスター選択";
@@ -17,6 +19,10 @@ class FormEditTeamMasterSelect : Form	{
 	}
 	private void listView_DoubleClick(object snder, EventArgs e) {
 		selectedFighter = listView.list[listView.SelectedIndices[0]];
+		if(0 <= Fighter.data[selectedFighter].team && Fighter.data[selectedFighter].team != team.id) {
+			MessageBox.Show(Fighter.data[selectedFighter].getFullName() + " は他団体の所属選手です！", "マスター選択エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			return;
+		}
 		DialogResult = DialogResult.OK;
 		Close();
 	}

@@ -30,26 +30,26 @@ class Util
 		if (100000000 <= _l ) {
 			if (1000000000000 <= _l ) {
 				string sub = ((_l % 1000000000000) / 100000000).ToString();
-				if (sub.Length == "0".Length ) { str += "000" + sub; }
+				if (sub.Length == "0".Length && sub != "0" ) { str += "000" + sub; }
 				if (sub.Length == "00".Length ) { str += "00" + sub; }
 				if (sub.Length == "000".Length ) { str += "0" + sub; }
 				if (sub.Length == "0000".Length ) { str += sub; }
 			} else {
 				str += (_l / 100000000);
 			}
-			str += "億";
+			if (_l < 1000000000000 || 100000000 <= _l % 1000000000000 ) { str += "億"; }
 		}
 		if (10000 <= _l ) {
 			if (100000000 <= _l ) {
 				string sub = ((_l % 100000000) / 10000).ToString();
-				if (sub.Length == "0".Length ) { str += "000" + sub; }
+				if (sub.Length == "0".Length && sub != "0" ) { str += "000" + sub; }
 				if (sub.Length == "00".Length ) { str += "00" + sub; }
 				if (sub.Length == "000".Length ) { str += "0" + sub; }
 				if (sub.Length == "0000".Length ) { str += sub; }
 			} else {
 				str += (_l / 10000);
 			}
-			str += "万";
+			if (_l < 100000000 || 10000 <= _l % 100000000 ) { str += "万"; }
 
 			if (_l % 10000 != 0 ) {
 				string sub = ( _l % 10000 ).ToString();

@@ -69,6 +69,8 @@ class ListViewTeamList : ListView {
 			if(0<=team.master) {
 				Items[i].SubItems[(int)enumColumn.style].Text = (0<=team.master) ? Fighter.styleToString(Fighter.data[team.master].style) : "";
 				Items[i].SubItems[(int)enumColumn.master].Text = (0<=team.master) ? Fighter.data[team.master].getFullName() : "";
+			} else {
+				Items[i].SubItems[(int)enumColumn.style].Text = Items[i].SubItems[(int)enumColumn.master].Text = "";
 			}
 			Items[i].SubItems[(int)enumColumn.money].Text = Util.toStr(team.money - team.money%10000) + "円";
 			Items[i].SubItems[(int)enumColumn.fighterCount].Text = team.getFighterCount().ToString();
@@ -86,6 +88,13 @@ class ListViewTeamList : ListView {
 		var tmp = list[x];
 		list[x] = list[y];
 		list[y] = tmp;
+	}
+	//マスターがいなければスタイル無し、ランク0として並べる
+	Fighter.enumStyle getMasterStyle(int team) {
+		return (0<=Team.data[team].master) ? Fighter.data[Team.data[team].master].style : Fighter.enumStyle.none;
+	}
+	float getMasterRank(int team) {
+		return (0<=Team.data[team].master) ? Fighter.data[Team.data[team].master].getRank() : 0f;
 	}
 	void columnClick(object sender, ColumnClickEventArgs e) {
 		if (e.Column == prevClickColumn) {
@@ -114,9 +123,9 @@ class ListViewTeamList : ListView {
 						break;
 					case enumColumn.style:
 						if (
-							((mySorting == SortOrder.Descending) && (Fighter.data[Team.data[list[i+1]].master].style < Fighter.data[Team.data[list[i]].master].style))
+							((mySorting == SortOrder.Descending) && (getMasterStyle(list[i+1]) < getMasterStyle(list[i])))
 							||
-							((mySorting == SortOrder.Ascending) && (Fighter.data[Team.data[list[i]].master].style < Fighter.data[Team.data[list[i+1]].master].style))
+							((mySorting == SortOrder.Ascending) && (getMasterStyle(list[i]) < getMasterStyle(list[i+1])))
 						) {
 							swapList(i, i+1);
 							swapped = true;
@@ -124,9 +133,9 @@ class ListViewTeamList : ListView {
 						break;
 					case enumColumn.master:
 						if (
-							((mySorting == SortOrder.Descending) && (Fighter.data[Team.data[list[i+1]].master].getRank() > Fighter.data[Team.data[list[i]].master].getRank()))
+							((mySorting == SortOrder.Descending) && (getMasterRank(list[i+1]) > getMasterRank(list[i])))
 							||
-							((mySorting == SortOrder.Ascending) && (Fighter.data[Team.data[list[i]].master].getRank() > Fighter.data[Team.data[list[i+1]].master].getRank()))
+							((mySorting == SortOrder.Ascending) && (getMasterRank(list[i]) > getMasterRank(list[i+1])))
 						) {
 							swapList(i, i+1);
 							swapped = true;

@@ -116,7 +116,6 @@ class FormEditTeam : Form {
 			return;
 		}
 		var master = FormEditTeamMasterSelect.selectedFighter;
-		Fighter.data[master].team = team.id;
 		this.master = master;
 		textBoxMaster.Text = Fighter.data[this.master].getFullName();
 	}
@@ -127,6 +126,9 @@ class FormEditTeam : Form {
 		}
 		team.name = textBoxName.Text;
 		team.master = master;
+		if(0 <= master) {
+			Fighter.data[master].team = team.id;
+		}
 		team.money = money;
 		DialogResult = DialogResult.OK;
 		Close();
