@@ -94,7 +94,8 @@ public class EditorTests : Scratch
         var team = ETeam.data[0];
         Assert.Equal(new object[] { "北海ジム", 100000000L, 4 }, new object[] { team.name, team.money, team.master });
         Assert.Equal(0, EFighter.data[4].team);
-        Assert.Equal("1億円", new Edit::ListViewTeamList().Items[0].SubItems[3].Text);
+        using (var list = new Edit::ListViewTeamList())
+            Assert.Equal("1億円", list.Items[0].SubItems[3].Text);
     }
 
     [Fact]
@@ -214,12 +215,14 @@ public class EditorTests : Scratch
         scenario();
         ETeam.data[3].master = -1;
         EFighter.data[0].style = EFighter.enumStyle.karate;
-        var sorted = new Edit::ListViewTeamList();
-        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(1)); // スタイル
-        Assert.Equal(new[] { 3, 0 }, sorted.list.Take(2));
-        Assert.Equal("", sorted.Items[0].SubItems[2].Text);
-        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(2)); // マスター
-        Assert.Equal(new[] { 0, 3 }, sorted.list.Take(2));
+        using (var sorted = new Edit::ListViewTeamList())
+        {
+            Raise(sorted, "columnClick", null, new ColumnClickEventArgs(1)); // スタイル
+            Assert.Equal(new[] { 3, 0 }, sorted.list.Take(2));
+            Assert.Equal("", sorted.Items[0].SubItems[2].Text);
+            Raise(sorted, "columnClick", null, new ColumnClickEventArgs(2)); // マスター
+            Assert.Equal(new[] { 0, 3 }, sorted.list.Take(2));
+        }
         var form = new Edit::FormEdit();
         using (var d = new Dialogs(Click("OK"), Click("No")))
         {

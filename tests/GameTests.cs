@@ -436,12 +436,14 @@ public class GameTests : Scratch
         var team = found(5, 3, 100000000);
         Fighter.data[team.master].style = Fighter.enumStyle.karate;
         found(6, 1, 100000000).master = -1;
-        var sorted = new ListViewTeamList();
-        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(1)); // スタイル
-        Assert.Equal(new[] { 6, 5 }, sorted.list.Take(2));
-        Assert.Equal("", sorted.Items[0].SubItems[2].Text);
-        Raise(sorted, "columnClick", null, new ColumnClickEventArgs(2)); // マスター
-        Assert.Equal(new[] { 5, 6 }, sorted.list.Take(2));
+        using (var sorted = new ListViewTeamList())
+        {
+            Raise(sorted, "columnClick", null, new ColumnClickEventArgs(1)); // スタイル
+            Assert.Equal(new[] { 6, 5 }, sorted.list.Take(2));
+            Assert.Equal("", sorted.Items[0].SubItems[2].Text);
+            Raise(sorted, "columnClick", null, new ColumnClickEventArgs(2)); // マスター
+            Assert.Equal(new[] { 5, 6 }, sorted.list.Take(2));
+        }
         string fighterList = null, fighter = null;
         using (var d = new Dialogs(
             DoubleClick((l, i) => ((ListViewTeamList)l).list[i] == 5),
