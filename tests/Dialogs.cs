@@ -10,7 +10,8 @@ using Xunit;
 
 // Answers the dialogs that the code under test shows, as a user would: each answer acts on
 // the top-most open form once it is no longer the form answered last. A form left with no
-// answer, or one left waiting over 60 seconds, is closed; Seen keeps the text of each form shown.
+// answer two seconds after the last one (the forms beneath a closing dialog wait for its loop
+// to end), or one left waiting over 60 seconds, is closed; Seen keeps the text of each form shown.
 sealed class Dialogs : IDisposable
 {
     readonly Queue<Func<Form, bool>> answers;
@@ -46,6 +47,8 @@ sealed class Dialogs : IDisposable
             Seen.Add(text(top));
         if (answers.Count == 0)
         {
+            if ((DateTime.Now - lastAnswer).TotalSeconds < 2)
+                return;
             Seen.Add("unexpected: " + text(top));
             last = top;
             top.BeginInvoke((Action)top.Close);
