@@ -48,7 +48,7 @@ class File {
 				writer.Write(Team.turn);
 
 				writer.Write(Team.data.count);
-				for(var i=0; i<16; i++) {
+				for(var i=0; i<Team.data.len; i++) {
 					if(Team.data[i] != null) {
 						writer.Write(i);
 						writer.Write(Team.data[i].name);
@@ -80,7 +80,7 @@ class File {
 						writer.Write(fighter.loss);
 						writer.Write(fighter.draw);
 						writer.Write(fighter.successiveWin);
-						for(int j=0; j<8; j++) {
+						for(int j=0; j<(int)Fighter.enumStatus.len; j++) {
 							writer.Write(fighter.status[j]);
 							writer.Write(fighter.statusMax[j]);
 						}
@@ -97,7 +97,7 @@ class File {
 					var cell = Event.data[i];
 					if(cell != null) {
 						writer.Write(i);
-						for(var j=0; j<10; j++) {
+						for(var j=0; j<Event.cardMaxLen; j++) {
 							for(var k=0; k<2; k++) {
 								writer.Write(cell.card[j, k]);
 								writer.Write((int)cell.result[j, k]);
@@ -190,7 +190,7 @@ class File {
 					fighter.loss = reader.ReadInt32();
 					fighter.draw = reader.ReadInt32();
 					fighter.successiveWin = reader.ReadInt32();
-					for(var status=0; status<8; status++) {
+					for(var status=0; status<(int)Fighter.enumStatus.len; status++) {
 						fighter.status[status] = reader.ReadSingle();
 						fighter.statusMax[status] = reader.ReadSingle();
 					}
@@ -206,7 +206,7 @@ class File {
 				for(var i=0; i<eventCount; i++) {
 					var id = reader.ReadInt32();
 					var cell = Event.data[id] = new Event(id);
-					for(var j=0; j<10; j++) {
+					for(var j=0; j<Event.cardMaxLen; j++) {
 						for(var k=0; k<2; k++) {
 							cell.card[j, k] = reader.ReadInt32();
 							cell.result[j, k] = (Event.enumResult)reader.ReadInt32();

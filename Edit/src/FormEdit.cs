@@ -62,7 +62,7 @@ class FormEdit : System.Windows.Forms.Form
 	{
 		this.Text = File.name != "" ? File.name : "無題 - "+Edit.title;
 
-		toolBar.Buttons[ (int)enumButton.team    ].Text = "団体 (" + Team.getCount() + "/" + 16 + ")";
+		toolBar.Buttons[ (int)enumButton.team    ].Text = "団体 (" + Team.getCount() + "/" + Team.data.len + ")";
 		toolBar.Buttons[ (int)enumButton.fighter ].Text = "選手 (" + Fighter.getCount()   + "/" + Fighter.data.len + ")";
 
 		if ( Team.getCount() <= 0 ) { statusBar.Text = "団体ボタンを押して、団体を追加して下さい。"; }
@@ -103,7 +103,7 @@ class FormEdit : System.Windows.Forms.Form
 	{
 		if (Team.getCount() < 1) { return "団体を１つ以上作成して下さい！"; }
 
-		for ( int i=0; i<16; ++i ) {
+		for ( int i=0; i<Team.data.len; ++i ) {
 			if ( Team.data[i]!=null && Team.data[i].master<0 ) {
 				return Team.data[i].name + " のマスターを設定して下さい！";
 			}
@@ -141,7 +141,7 @@ class FormEdit : System.Windows.Forms.Form
 
 	void about( object snder, System.EventArgs e )
 	{
-		System.Windows.Forms.MessageBox.Show( Edit.title + "\n\nVersion: " + 20111101 + "\n\n(C)2005 サンプル工房", Edit.title+" のバージョン情報", MessageBoxButtons.OK, MessageBoxIcon.Information );
+		System.Windows.Forms.MessageBox.Show( Edit.title + "\n\nVersion: " + Edit.version + "\n\n(C)2005 サンプル工房", Edit.title+" のバージョン情報", MessageBoxButtons.OK, MessageBoxIcon.Information );
 	}
 
 	void closing( object snder, System.ComponentModel.CancelEventArgs e )

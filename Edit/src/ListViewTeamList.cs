@@ -27,7 +27,7 @@ class ListViewTeamList : ListView {
 		ColumnClick += new ColumnClickEventHandler(columnClick);
 		HideSelection = false;
 
-		list = new int[16];//16団体が登録出来る
+		list = new int[Team.data.len];//16団体が登録出来る
 
 		Columns.Add("団体名", 128, HorizontalAlignment.Left);
 		Columns.Add("スタイル", 88, HorizontalAlignment.Left);
@@ -46,7 +46,7 @@ class ListViewTeamList : ListView {
 	public void remakeList() {
 		Items.Clear();
 		listLength = 0;
-		for(var i=0; i<16; i++) {
+		for(var i=0; i<Team.data.len; i++) {
 			if(Team.data[i] != null) {
 				list[listLength++] = i;
 				var item = new ListViewItem();

@@ -223,9 +223,9 @@ class AI
             } while (swapFlag);
 
             // 挑戦出来る他団体をリストアップ
-            int[] canChallenge = new int[16];
+            int[] canChallenge = new int[Team.data.len];
             int canChallengeLen = 0;
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < Team.data.len; i++)
             {
                 if (Team.data[i] != null && i != _team.id)
                 {
@@ -306,7 +306,7 @@ class AI
 
             //////会場と入場料は自由自在
             Event.data[_team.id].fee = Fee.enumType.normal;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < (int)Place.enumType.len; i++)
             {
                 Event.data[_team.id].place = (Place.enumType)i;
                 if (Event.getAudienec(_team.id) < Place.data[i].seat)

@@ -75,7 +75,7 @@ class Event
 	public static int getCardCount()
 	{
 		int count = 0;
-		for (int i = 0; i < 16; i++)
+		for (int i = 0; i < data.len; i++)
 		{
 			if (data[i] != null)
 			{

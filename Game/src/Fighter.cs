@@ -576,7 +576,7 @@ public class Fighter
         if (traning != Traning.enumType.rest)
         {
             // 全ステータスの平均を取る
-            growSum /= 8;
+            growSum /= (int)enumStatus.len;
 
             // トレーニング結果を書き込む
             traningComment = "先週は" + Traning.data[traning].name + "を行いました。";

@@ -338,7 +338,7 @@ class FighterGenerator
 		}
 
 		/* 能力の最大値 */
-		for (int i = 0; i < 8; ++i) {
+		for (int i = 0; i < (int)Fighter.enumStatus.len; ++i) {
 			fighter.statusMax[i] = getRandomParameterMax();
 		}
 		fighter.team = -1;

@@ -91,7 +91,7 @@ class File
                 // Team
                 {
                     fout.Write(Team.data.count);
-                    for (int i = 0; i < 16; i++)
+                    for (int i = 0; i < Team.data.len; i++)
                     {
                         if (Team.data[i] != null)
                         {
@@ -130,7 +130,7 @@ class File
                             fout.Write(fighter.loss);
                             fout.Write(fighter.draw);
                             fout.Write(fighter.successiveWin);
-                            for (int j = 0; j < 8; j++)
+                            for (int j = 0; j < (int)Fighter.enumStatus.len; j++)
                             {
                                 fout.Write(fighter.status[j]);
                                 fout.Write(fighter.statusMax[j]);
@@ -153,7 +153,7 @@ class File
                         if (e != null)
                         {
                             fout.Write(i);
-                            for (int j = 0; j < 10; j++)
+                            for (int j = 0; j < Event.cardMaxLen; j++)
                             {
                                 for (int k = 0; k < 2; k++)
                                 {
@@ -303,7 +303,7 @@ class File
                         fighter.draw = fin.ReadInt32();
                         fighter.successiveWin = fin.ReadInt32();
 
-                        for (int j = 0; j < 8; j++)
+                        for (int j = 0; j < (int)Fighter.enumStatus.len; j++)
                         {
                             fighter.status[j] = fin.ReadSingle();
                             fighter.statusMax[j] = fin.ReadSingle();
@@ -327,7 +327,7 @@ class File
                         int id = fin.ReadInt32();
                         Event e = Event.data[id] = new Event(id);
 
-                        for (int j = 0; j < 10; j++)
+                        for (int j = 0; j < Event.cardMaxLen; j++)
                         {
                             for (int k = 0; k < 2; k++)
                             {

@@ -8,9 +8,9 @@ class FormEventCard : Form{
 	public static DialogResult dialogResult;
 	Event data;
 	readonly static Random random   = new Random();
-	readonly Label[,] labelName = new Label[10,2];
-	readonly Label[,] labelResult = new Label[10,2];
-	readonly Label[] labelDetail = new Label[10];
+	readonly Label[,] labelName = new Label[Event.cardMaxLen,2];
+	readonly Label[,] labelResult = new Label[Event.cardMaxLen,2];
+	readonly Label[] labelDetail = new Label[Event.cardMaxLen];
 
 	public FormEventCard( Event _eventData ){
 		data = _eventData;
@@ -33,7 +33,7 @@ class FormEventCard : Form{
 		AcceptButton = buttonAccept;
 		y += buttonAccept.Height;
 
-		for( int i=0; i < 10; i++ ){
+		for( int i=0; i < Event.cardMaxLen; i++ ){
 			if( (this.data.type != Event.enumType.tournament && this.data.card[i,0] < 0) ||
 				(this.data.type == Event.enumType.tournament && 8 <= i ) ){
 				break;
@@ -129,7 +129,7 @@ class FormEventCard : Form{
 	}
 
 	void update(){
-		for( int i=0; i < 10; i++ ){
+		for( int i=0; i < Event.cardMaxLen; i++ ){
 			for( int j=0; j < 2; j++ ){
 				if( data.card[i,j] >= 0 ){
 					this.labelName[i,j].Text = Fighter.data[data.card[i,j]].getFullName();

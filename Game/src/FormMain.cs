@@ -204,11 +204,11 @@ public class FormMain : Form
     void setEvent(object sender, EventArgs e)
     {
         // 他団体の興行に参加予定がある場合、設定を中止
-        for (int i = 0; i < 16; ++i)
+        for (int i = 0; i < Event.data.len; ++i)
         {
             if (Event.data[i] == null || i == App.playerTeam) continue;
 
-            for (int j = 0; j < 10; ++j)
+            for (int j = 0; j < Event.cardMaxLen; ++j)
             {
                 for (int k = 0; k < 2; ++k)
                 {

@@ -86,7 +86,7 @@ class FormMatch : Form {
         else if (50 <= Fighter.data[Event.data[team].card[card, i]].wound) {
           message = Fighter.data[Event.data[team].card[card, i]].getFullName() + " が怪我をしてしまいました！\r\n命に別状は無いという事です。";
         }
-        else if (25 <= Fighter.data[Event.data[team].card[card, i]].wound) {
+        else if (Fighter.woundBorder <= Fighter.data[Event.data[team].card[card, i]].wound) {
           message = Fighter.data[Event.data[team].card[card, i]].getFullName() + " が怪我をしてしまいました！\r\nそれほどひどくは無いようです。";
         }
         if (!string.IsNullOrEmpty(message)) {

@@ -45,7 +45,7 @@ class FormSelectEventFighter : Form {
     if (100 < Fighter.data[_fighter].wound || 100 < Fighter.data[_fighter].tired) {
       return enumCheck.hospital;
     }
-    if (25 <= Fighter.data[_fighter].wound) {
+    if (Fighter.woundBorder <= Fighter.data[_fighter].wound) {
       return enumCheck.wound;
     }
     return enumCheck.ok;

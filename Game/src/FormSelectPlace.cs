@@ -67,7 +67,7 @@ class FormSelectPlace : Form {
 
 
     this.Controls.Add(comboBoxPlace = new ComboBox());
-    for (int i = 0; i < 6; i++) {
+    for (int i = 0; i < (int)Place.enumType.len; i++) {
       comboBoxPlace.Items.Add(
         Place.data[i].name
         + " ("
@@ -92,7 +92,7 @@ class FormSelectPlace : Form {
 
 
     this.Controls.Add(comboBoxFee = new ComboBox());
-    for (int i = 0; i < 6; i++) {
+    for (int i = 0; i < (int)Fee.enumType.len; i++) {
       comboBoxFee.Items.Add(
         Fee.data[i].name
         + " ("

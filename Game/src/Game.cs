@@ -45,12 +45,12 @@ public class Game {
 			bool gameEnd = false;
 			for (;;) {
 				if (Team.turn < 0) {
-					Team.turnOrder = new int[16];
-					for (var i = 0; i < 16; i++)
+					Team.turnOrder = new int[Team.data.len];
+					for (var i = 0; i < Team.data.len; i++)
 						Team.turnOrder[i] = i;
-					for (var i = 0; i < 16; i++) {
+					for (var i = 0; i < Team.data.len; i++) {
 						var temp = Team.turnOrder[i];
-						int r = App.rand.Next(16);
+						int r = App.rand.Next(Team.data.len);
 						Team.turnOrder[i] = Team.turnOrder[r];
 						Team.turnOrder[r] = temp;
 					}
@@ -154,7 +154,7 @@ public class Game {
 						for (int i = 0; i < Fighter.data.len; i++) {
 							var f = Fighter.data[i];
 							if (f != null) {
-								if (25 <= f.wound || 100 <= f.tired)
+								if (Fighter.woundBorder <= f.wound || 100 <= f.tired)
 									f.traning = Traning.enumType.rest;
 								f.doTraning();
 								if (f.tired == 0 && f.wound == 0 && f.traning == Traning.enumType.rest) {
@@ -166,7 +166,7 @@ public class Game {
 						}
 				}}
 				{
-					for (int i = 0; i < 16; i++) {
+					for (int i = 0; i < Event.data.len; i++) {
 						if (Event.data[i] != null) {
 							bool teamout = false;
 
@@ -174,7 +174,7 @@ public class Game {
 
 							if (!teamout) {
 								bool teamPlayer = false;
-								for (int j = 0; j < 10; j++) {
+								for (int j = 0; j < Event.cardMaxLen; j++) {
 									if (0 <= Event.data[i].card[j, 0] && 0 <= Event.data[i].card[j, 1]) {
 										if (Fighter.data[Event.data[i].card[j, 0]].team == App.playerTeam ||
 											Fighter.data[Event.data[i].card[j, 1]].team == App.playerTeam
@@ -234,7 +234,7 @@ public class Game {
 				if (gameEnd)
 					break;
 				if (App.week == 4) {
-					for (int i = 0; i < 16; i++) {
+					for (int i = 0; i < Team.data.len; i++) {
 						var t = Team.data[i];
 						if (t != null) {
 							t.money -= t.getMonthSalary();
@@ -243,7 +243,7 @@ public class Game {
 					}
 				}
 				{
-					for (int i = 0; i < 16; i++) {
+					for (int i = 0; i < Team.data.len; i++) {
 						if (Team.data[i] != null) {
 							if (Team.data[i].money < 0) {
 								TabPageLog.writeLine(Team.data[i].name + " が破産しました。");
@@ -286,7 +286,7 @@ public class Game {
 				TabPageLog.writeLine("");
 				TabPageLog.writeLine(Util.getCalenderString());
 				{
-					for (int i = 0; i < 16; i++) {
+					for (int i = 0; i < Team.data.len; i++) {
 						Team t = Team.data[i];
 						if (t == null)
 							continue;

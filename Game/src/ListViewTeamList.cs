@@ -50,7 +50,7 @@ class ListViewTeamList : ListView
         ColumnClick += new ColumnClickEventHandler(columnClick);// カラムをクリックした時のイベント
         HideSelection = false;      //コントロールが他のコントロールによってマスクされていても、アイテムの選択範囲を常に表示
 
-        list = new int[16];
+        list = new int[Team.data.len];
         this.Columns.Add("団体名",      128, HorizontalAlignment.Left);
         this.Columns.Add("スタイル",     88, HorizontalAlignment.Left);
         this.Columns.Add("マスター",    128, HorizontalAlignment.Left);
@@ -72,7 +72,7 @@ class ListViewTeamList : ListView
         Items.Clear();
         listLength = 0;
 
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < Team.data.len; i++)
         {
             if (Team.data[i] != null)
             {

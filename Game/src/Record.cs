@@ -98,45 +98,45 @@ class Record
 				// 最多勝利
 				if (data[enumTitle.win].record < f.win)
 				{
-					data[0].year = App.year;
-					data[0].holder = f.getFullName();
-					data[(int)Record.enumTitle.win].record = f.win;
+					data[enumTitle.win].year = App.year;
+					data[enumTitle.win].holder = f.getFullName();
+					data[enumTitle.win].record = f.win;
 				}
 				// 1位が複数人数
-				else if (data[enumTitle.win].record == f.win && f.getFullName() != data[0].holder)
+				else if (data[enumTitle.win].record == f.win && f.getFullName() != data[enumTitle.win].holder)
 				{
-					data[0].year = App.year;
-					data[0].holder = fullname;
+					data[enumTitle.win].year = App.year;
+					data[enumTitle.win].holder = fullname;
 				}
 
 				// 最多連勝
 				if (data[enumTitle.successiveWin].record < f.successiveWin)
 				{
-					data[1].year = App.year;
-					data[1].holder = f.getFullName();
-					data[(int)Record.enumTitle.successiveWin].record = f.successiveWin;
+					data[enumTitle.successiveWin].year = App.year;
+					data[enumTitle.successiveWin].holder = f.getFullName();
+					data[enumTitle.successiveWin].record = f.successiveWin;
 				}
 				// 1位が複数人数
 				else if (data[enumTitle.successiveWin].record == f.successiveWin
-							&& f.getFullName() != data[1].holder
+							&& f.getFullName() != data[enumTitle.successiveWin].holder
 				)
 				{
-					data[1].year = App.year;
-					data[1].holder = fullname;
+					data[enumTitle.successiveWin].year = App.year;
+					data[enumTitle.successiveWin].holder = fullname;
 				}
 
 				// 最高年俸
 				if (data[enumTitle.salary].record < f.salary)
 				{
-					data[2].year = App.year;
-					data[2].holder = f.getFullName();
-					data[(int)Record.enumTitle.salary].record = (int)f.salary;
+					data[enumTitle.salary].year = App.year;
+					data[enumTitle.salary].holder = f.getFullName();
+					data[enumTitle.salary].record = (int)f.salary;
 				}
 				// 1位が複数人数
-				else if (data[enumTitle.salary].record == f.salary && f.getFullName() != data[2].holder)
+				else if (data[enumTitle.salary].record == f.salary && f.getFullName() != data[enumTitle.salary].holder)
 				{
-					data[2].year = App.year;
-					data[2].holder = fullname;
+					data[enumTitle.salary].year = App.year;
+					data[enumTitle.salary].holder = fullname;
 				}
 
 				// 不敗神話
@@ -144,15 +144,15 @@ class Record
 				{
 					if (data[enumTitle.matchless].record < f.win)
 					{
-						data[3].year = App.year;
-						data[3].holder = f.getFullName();
-						data[(int)Record.enumTitle.matchless].record = f.win;
+						data[enumTitle.matchless].year = App.year;
+						data[enumTitle.matchless].holder = f.getFullName();
+						data[enumTitle.matchless].record = f.win;
 					}
 					// 1位が複数人数
-					else if (data[enumTitle.matchless].record == f.win && f.getFullName() != data[3].holder)
+					else if (data[enumTitle.matchless].record == f.win && f.getFullName() != data[enumTitle.matchless].holder)
 					{
-						data[3].year = App.year;
-						data[3].holder = fullname;
+						data[enumTitle.matchless].year = App.year;
+						data[enumTitle.matchless].holder = fullname;
 					}
 				}
 

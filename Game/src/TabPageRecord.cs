@@ -19,7 +19,7 @@ class TabPageRecord : TabPage {
     listView.Columns.Add("選手", 128, HorizontalAlignment.Center);
     listView.Columns.Add("記録", 128, HorizontalAlignment.Center);
 
-    for (int i = 0; i < 4; i++) {
+    for (int i = 0; i < Record.data.len; i++) {
       ListViewItem item = listView.Items.Add(Record.data[i].title);
       item.SubItems.Add("");
       item.SubItems.Add("");
@@ -30,7 +30,7 @@ class TabPageRecord : TabPage {
   }
 
   public static void update() {
-    for (int i = 0; i < 4; i++) {
+    for (int i = 0; i < Record.data.len; i++) {
       if (Record.data[i].holder != "") {
         listView.Items[i].SubItems[1].Text = Record.data[i].year.ToString();
         listView.Items[i].SubItems[2].Text = Record.data[i].holder;

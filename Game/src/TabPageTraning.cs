@@ -86,7 +86,7 @@ class TabPageTraning : TabPage{
 			comboBox.Enabled = false;
 			statusBar.Text = defaultMessage;
 		}else{
-			if( 25.0f <= fighter.wound || 100 <= fighter.tired ){
+			if( Fighter.woundBorder <= fighter.wound || 100 <= fighter.tired ){
 				fighter.traning = Traning.enumType.rest;
 				comboBox.Enabled = false;
 			}else{
