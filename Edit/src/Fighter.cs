@@ -162,11 +162,11 @@ public class Fighter{
 		return data[_fighter].win + "勝" + data[_fighter].loss + "敗 " + data[_fighter].draw + "分";
 	}
 	public static int  getCount() {
-		int I = 0;
+		int count = 0;
 		for(int i = 0; i < data.len; i++)
 			if(data[i] != null)
-				I++;
-		return I;
+				count++;
+		return count;
 	}
 	public float grow(enumStatus _status, float _rate) {
 		float a = age;

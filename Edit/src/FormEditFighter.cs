@@ -414,54 +414,54 @@ class FormEditFighter : Form
 		labelStatus[(int)Fighter.enumStatus.tackle     ].Text = "投技:";
 		labelStatus[(int)Fighter.enumStatus.grapple    ].Text = "極技:";
 	
-		Label labelPowerMaenig;
-		Controls.Add(labelPowerMaenig = new Label());
-		labelPowerMaenig.Text = "ﾊﾟﾜｰ:";
-		labelPowerMaenig.Width  = labelPowerMaenig.Width / 2;
-		labelPowerMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.power].Left + comboBoxStatusMax[(int)Fighter.enumStatus.power].Width;
-		labelPowerMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.power].Top;
-		labelPowerMaenig.TextAlign = ContentAlignment.MiddleRight;
+		Label labelPowerMeaning;
+		Controls.Add(labelPowerMeaning = new Label());
+		labelPowerMeaning.Text = "ﾊﾟﾜｰ:";
+		labelPowerMeaning.Width  = labelPowerMeaning.Width / 2;
+		labelPowerMeaning.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.power].Left + comboBoxStatusMax[(int)Fighter.enumStatus.power].Width;
+		labelPowerMeaning.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.power].Top;
+		labelPowerMeaning.TextAlign = ContentAlignment.MiddleRight;
 			
 		Controls.Add(labelPower = new Label());
-		labelPower.Left   = labelPowerMaenig.Left + labelPowerMaenig.Width;
-		labelPower.Top    = labelPowerMaenig.Top;
-		labelPower.Width  = labelPowerMaenig.Width;
+		labelPower.Left   = labelPowerMeaning.Left + labelPowerMeaning.Width;
+		labelPower.Top    = labelPowerMeaning.Top;
+		labelPower.Width  = labelPowerMeaning.Width;
 		labelPower.TextAlign = ContentAlignment.MiddleLeft;
 		
 		
 		////////////////////////////////////////////////////////////////////////
 		
 		
-		Label labelSpeedMaenig;
-		Controls.Add(labelSpeedMaenig = new Label());
-		labelSpeedMaenig.Text = "ｽﾋﾟｰﾄﾞ:";
-		labelSpeedMaenig.Width  = labelSpeedMaenig.Width / 2;
-		labelSpeedMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.speed].Left + comboBoxStatusMax[(int)Fighter.enumStatus.speed].Width;
-		labelSpeedMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.speed].Top;
-		labelSpeedMaenig.TextAlign = ContentAlignment.MiddleRight;
+		Label labelSpeedMeaning;
+		Controls.Add(labelSpeedMeaning = new Label());
+		labelSpeedMeaning.Text = "ｽﾋﾟｰﾄﾞ:";
+		labelSpeedMeaning.Width  = labelSpeedMeaning.Width / 2;
+		labelSpeedMeaning.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.speed].Left + comboBoxStatusMax[(int)Fighter.enumStatus.speed].Width;
+		labelSpeedMeaning.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.speed].Top;
+		labelSpeedMeaning.TextAlign = ContentAlignment.MiddleRight;
 			
 		Controls.Add(labelSpeed = new Label());
-		labelSpeed.Left   = labelSpeedMaenig.Left + labelSpeedMaenig.Width;
-		labelSpeed.Top    = labelSpeedMaenig.Top;
-		labelSpeed.Width  = labelSpeedMaenig.Width;
+		labelSpeed.Left   = labelSpeedMeaning.Left + labelSpeedMeaning.Width;
+		labelSpeed.Top    = labelSpeedMeaning.Top;
+		labelSpeed.Width  = labelSpeedMeaning.Width;
 		labelSpeed.TextAlign = ContentAlignment.MiddleLeft;
 		
 		
 		////////////////////////////////////////////////////////////////////////
 		
 		
-		Label labelStaminaMaenig;
-		Controls.Add(labelStaminaMaenig = new Label());
-		labelStaminaMaenig.Text = "ｽﾀﾐﾅ:";
-		labelStaminaMaenig.Width  = labelStaminaMaenig.Width / 2;
-		labelStaminaMaenig.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Left + comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Width;
-		labelStaminaMaenig.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Top;
-		labelStaminaMaenig.TextAlign = ContentAlignment.MiddleRight;
+		Label labelStaminaMeaning;
+		Controls.Add(labelStaminaMeaning = new Label());
+		labelStaminaMeaning.Text = "ｽﾀﾐﾅ:";
+		labelStaminaMeaning.Width  = labelStaminaMeaning.Width / 2;
+		labelStaminaMeaning.Left   = comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Left + comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Width;
+		labelStaminaMeaning.Top    = comboBoxStatusMax[(int)Fighter.enumStatus.stamina].Top;
+		labelStaminaMeaning.TextAlign = ContentAlignment.MiddleRight;
 			
 		Controls.Add(labelStamina = new Label());
-		labelStamina.Left   = labelStaminaMaenig.Left + labelStaminaMaenig.Width;
-		labelStamina.Top    = labelStaminaMaenig.Top;
-		labelStamina.Width  = labelStaminaMaenig.Width;
+		labelStamina.Left   = labelStaminaMeaning.Left + labelStaminaMeaning.Width;
+		labelStamina.Top    = labelStaminaMeaning.Top;
+		labelStamina.Width  = labelStaminaMeaning.Width;
 		labelStamina.TextAlign = ContentAlignment.MiddleLeft;
 
 
@@ -540,7 +540,7 @@ class FormEditFighter : Form
 
 		if (form.ShowDialog() != DialogResult.OK) return;
 
-		team = FormEditFighterTeamSelect.setelctedTeam;
+		team = FormEditFighterTeamSelect.selectedTeam;
 
 		textBoxTeam.Text = (0 <= team) ? Team.data[team].name : "フリー";
 	}

@@ -4,7 +4,7 @@ using System.Drawing;
 
 class FormEditFighterTeamSelect : Form	{
 	private ListViewTeamList listView;
-	public static int setelctedTeam;
+	public static int selectedTeam;
 	public FormEditFighterTeamSelect( ) {
 		Icon = App.icon;
 		FormBorderStyle = FormBorderStyle.Fixed3D;
@@ -18,15 +18,15 @@ class FormEditFighterTeamSelect : Form	{
 		buttonFree.Text = "フリー";
 		buttonFree.Dock = DockStyle.Bottom;
 		buttonFree.Click += new EventHandler(buttonFree_Click);
-		setelctedTeam = -1;
+		selectedTeam = -1;
 	}
 	private void listView_DoubleClick(object snder, EventArgs e) {
-		setelctedTeam = listView.list[listView.SelectedIndices[0]];
+		selectedTeam = listView.list[listView.SelectedIndices[0]];
 		DialogResult = DialogResult.OK;
 		Close();
 	}
 	private void buttonFree_Click(object snder, EventArgs e) {
-		setelctedTeam = -1;
+		selectedTeam = -1;
 		DialogResult = DialogResult.OK;
 		Close();
 	}

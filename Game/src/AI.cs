@@ -20,16 +20,16 @@ class AI
 
         // 保持していい選手の数を求める
         int fighterLimit;
-        long ss = 0;
+        long salarySum = 0;
         for (int i = 0; i < Fighter.data.len; i++)
         {
             Fighter f = Fighter.data[i];
             if (f != null && f.team == _team.id)
             {
-                ss += f.salary;
+                salarySum += f.salary;
             }
         }
-        if (ss < _team.money)
+        if (salarySum < _team.money)
         {
             fighterLimit = _team.getFighterCount() + 1;
         }
@@ -71,9 +71,9 @@ class AI
                         {
                             if (Fighter.data[list[i]].popularity < Fighter.data[list[i + 1]].popularity)
                             {
-                                int bbb = list[i];
+                                int temp = list[i];
                                 list[i] = list[i + 1];
-                                list[i + 1] = bbb;
+                                list[i + 1] = temp;
 
                                 swapFlag = true;
                             }
@@ -89,9 +89,9 @@ class AI
                         {
                             if (Fighter.data[list[i]].style != masterStyle && Fighter.data[list[i + 1]].style == masterStyle)
                             {
-                                int bbb = list[i];
+                                int temp = list[i];
                                 list[i] = list[i + 1];
-                                list[i + 1] = bbb;
+                                list[i + 1] = temp;
 
                                 swapFlag = true;
                             }
@@ -149,9 +149,9 @@ class AI
                     {
                         if (Fighter.data[list[i]].getRank() > Fighter.data[list[i + 1]].getRank())
                         {
-                            int bbb = list[i];
+                            int temp = list[i];
                             list[i] = list[i + 1];
-                            list[i + 1] = bbb;
+                            list[i + 1] = temp;
 
                             swapFlag = true;
                         }
@@ -214,9 +214,9 @@ class AI
                 {
                     if (Fighter.data[list2[i]].popularity < Fighter.data[list2[i + 1]].popularity)
                     {
-                        int bbb = list2[i];
+                        int temp = list2[i];
                         list2[i] = list2[i + 1];
-                        list2[i + 1] = bbb;
+                        list2[i + 1] = temp;
                         swapFlag = true;
                     }
                 }

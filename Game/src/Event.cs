@@ -345,7 +345,7 @@ class Event
 				}
 				break;
 			case enumType.team:
-				int[] teams = new int[2];
+				int[] counts = new int[2];
 				int lenMin = cardMaxLen;
 
 				for (int i = 0; i < 2; i++)
@@ -362,19 +362,19 @@ class Event
 								&& f.wound <= 0 && f.tired <= 0
 							)
 							{
-								temp2[teams[i]++] = j;
+								temp2[counts[i]++] = j;
 							}
 						}
 
 						// 選手データのソート
-						if (2 <= teams[i])
+						if (2 <= counts[i])
 						{
 							//ソート
 							bool sort2;
 							do
 							{
 								sort2 = false;
-								for (int j = 0; j < teams[i] - 1; j++)
+								for (int j = 0; j < counts[i] - 1; j++)
 								{
 									Fighter f1 = Fighter.data[temp2[j]];
 									Fighter f2 = Fighter.data[temp2[j + 1]];
@@ -390,17 +390,17 @@ class Event
 						}
 
 						// 最大試合出場数を超えていたら、人気上位で出場メンバーを確定
-						if(cardMaxLen < teams[i]){
-							teams[i] = cardMaxLen;
+						if(cardMaxLen < counts[i]){
+							counts[i] = cardMaxLen;
 						}
 
 						// 最小試合出場数を記録
-						if(teams[i] < lenMin){
-							lenMin = teams[i];
+						if(counts[i] < lenMin){
+							lenMin = counts[i];
 						}
-						for (int j = 0; j < teams[i]; j++)
+						for (int j = 0; j < counts[i]; j++)
 						{
-							data[_id].card[teams[i] - 1 - j, i] = temp2[j];
+							data[_id].card[counts[i] - 1 - j, i] = temp2[j];
 						}
 					}
 				}
@@ -408,15 +408,15 @@ class Event
 				for (int i = 0; i < 2; i++)
 				{
 					// 個数が違って
-					if (lenMin < teams[i]
+					if (lenMin < counts[i]
 						// プレイヤー団体が主催側でなければ
 						&& _team[i^1] != App.playerTeam
 					) {
 						for (int j = 0; j < cardMaxLen; j++)
 						{
-							if (j < cardMaxLen - 1 && j + teams[i] - lenMin < cardMaxLen)
+							if (j < cardMaxLen - 1 && j + counts[i] - lenMin < cardMaxLen)
 							{
-								data[_id].card[j, i] = data[_id].card[j + teams[i] - lenMin, i];
+								data[_id].card[j, i] = data[_id].card[j + counts[i] - lenMin, i];
 							}
 							else
 							{

@@ -181,11 +181,11 @@ class FighterGenerator
 
 	private static float getRandomParameter(float _max, int _age)
 	{
-		float rock = (float)_age / (30f + Util.fRand());
-		if (1f < rock) rock = 1f;
-		rock *= 0.5f + (float)(Math.Sqrt(random.NextDouble() * 0.5) * Math.Sqrt(random.NextDouble() * 0.5));
-		rock *= _max;
-		return rock;
+		float parameter = (float)_age / (30f + Util.fRand());
+		if (1f < parameter) parameter = 1f;
+		parameter *= 0.5f + (float)(Math.Sqrt(random.NextDouble() * 0.5) * Math.Sqrt(random.NextDouble() * 0.5));
+		parameter *= _max;
+		return parameter;
 	}
 
 	private static void fixStatus(Fighter _fighter)

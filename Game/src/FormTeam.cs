@@ -14,8 +14,8 @@ class FormTeam : Form
         FormBorderStyle = FormBorderStyle.Fixed3D;
 
         // 情報作成
-        ListViewTeam fighter = new ListViewTeam(team);
-        Controls.Add(fighter);
-        fighter.Dock = DockStyle.Fill;
+        ListViewTeam listView = new ListViewTeam(team);
+        Controls.Add(listView);
+        listView.Dock = DockStyle.Fill;
     }
 }

@@ -59,15 +59,15 @@ public class Game {
 				}
 
 				while (Team.turn < Team.turnOrder.Length) {
-					var sTeam1 = Team.data[Team.turnOrder[Team.turn]];
+					var team = Team.data[Team.turnOrder[Team.turn]];
 					/// 旗揚げ
 					/// 空きチームが回ってきたとき、CPUはここで選手のなかからチームを旗揚げする。
 					/// プレイヤーはここでチームを選択する。
-					if (sTeam1 == null) {
+					if (team == null) {
 						if (Team.turnOrder[Team.turn] == App.playerTeam) {
-							sTeam1 = Team.data[App.playerTeam] = new Team(App.playerTeam);
+							team = Team.data[App.playerTeam] = new Team(App.playerTeam);
 
-							if (new FormSelectMaster(sTeam1).ShowDialog() != DialogResult.OK) {
+							if (new FormSelectMaster(team).ShowDialog() != DialogResult.OK) {
 								gameEnd = true;
 								break;
 							}
@@ -81,47 +81,47 @@ public class Game {
 							}
 
 							if (0 < count) {
-								for (bool isSorted;;) {
-									isSorted = false;
+								for (bool swapped;;) {
+									swapped = false;
 									for (int i = 0; i < count - 1; i++) {
 										if (Fighter.data[indexFighterSort[i]].popularity < Fighter.data[indexFighterSort[i + 1]].popularity) {
 											int t = indexFighterSort[i];
 											indexFighterSort[i] = indexFighterSort[i + 1];
 											indexFighterSort[i + 1] = t;
-											isSorted = true;
+											swapped = true;
 										}
 									}
-									if (!isSorted)
+									if (!swapped)
 										break;
 								}
 
-								sTeam1 = Team.data[Team.turnOrder[Team.turn]] = new Team(Team.turnOrder[Team.turn]);
-								sTeam1.master = indexFighterSort[0];
-								sTeam1.name = Team.getRandName(Fighter.data[sTeam1.master]);
-								Fighter.data[sTeam1.master].team = sTeam1.id;
+								team = Team.data[Team.turnOrder[Team.turn]] = new Team(Team.turnOrder[Team.turn]);
+								team.master = indexFighterSort[0];
+								team.name = Team.getRandName(Fighter.data[team.master]);
+								Fighter.data[team.master].team = team.id;
 							}
 						}
 
-						if (sTeam1 != null) {
-							sTeam1.money = Fighter.data[sTeam1.master].salary * 10L;
-							TabPageLog.writeLine(Fighter.data[sTeam1.master].getFullName() + " が " + sTeam1.name + " を立ち上げました。");
+						if (team != null) {
+							team.money = Fighter.data[team.master].salary * 10L;
+							TabPageLog.writeLine(Fighter.data[team.master].getFullName() + " が " + team.name + " を立ち上げました。");
 						}
 					}
 
-					if (sTeam1 != null) {
-						if (0 < sTeam1.getFighterCount()) {
-							if (Fighter.data[sTeam1.master] == null || Fighter.data[sTeam1.master].team != sTeam1.id) {
-								if (sTeam1.id == App.playerTeam)
-									new FormSelectMaster(sTeam1).ShowDialog();
+					if (team != null) {
+						if (0 < team.getFighterCount()) {
+							if (Fighter.data[team.master] == null || Fighter.data[team.master].team != team.id) {
+								if (team.id == App.playerTeam)
+									new FormSelectMaster(team).ShowDialog();
 								else
-									sTeam1.master = sTeam1.getNewMaster();
+									team.master = team.getNewMaster();
 
-								TabPageLog.writeLine(Fighter.data[sTeam1.master].getFullName() + " が " + sTeam1.name + " のマスターになりました。");
+								TabPageLog.writeLine(Fighter.data[team.master].getFullName() + " が " + team.name + " のマスターになりました。");
 							}
 						}
 
 
-						if (sTeam1.id == App.playerTeam) {
+						if (team.id == App.playerTeam) {
 							if (formMain == null)
 								(formMain = new FormMain()).Show();
 
@@ -139,7 +139,7 @@ public class Game {
 							if (gameEnd)
 								break;
 						} else // CPU
-							AI.manage(sTeam1);
+							AI.manage(team);
 					}
 
 					FormMain.performStep();
@@ -320,14 +320,14 @@ public class Game {
 							++f.age;
 
 							if (App.rand.Next(60) < (f.age - f.popularity * 0.6f)) {
-								string tString;
+								string teamName;
 								if (0 <= f.team)
-									tString = Team.data[f.team].name;
+									teamName = Team.data[f.team].name;
 								else
-									tString = "無所属";
+									teamName = "無所属";
 
 								TabPageLog.writeLine(
-									tString + " の " + f.getFullName() + " が引退しました。"
+									teamName + " の " + f.getFullName() + " が引退しました。"
 								);
 								Fighter.data[i] = null;
 							} else {

@@ -125,14 +125,14 @@ class ListViewTeamList : ListView
             Items[i].SubItems[(int)enumColumn.draw].Text = team.draw.ToString();
 
             //勝率だけは考慮が必要。
-            int E_Rate = (int)(team.getRate() * 100);
-            string STR_Rate;
+            int rate = (int)(team.getRate() * 100);
+            string rateStr;
             {
-                int i5 = E_Rate / 100;
-                STR_Rate = i5.ToString() + ".";
-                STR_Rate += ((E_Rate % 100 / 10)).ToString();
-                STR_Rate += ((E_Rate % 10)).ToString();
-                Items[i].SubItems[(int)enumColumn.rate].Text = STR_Rate;
+                int i5 = rate / 100;
+                rateStr = i5.ToString() + ".";
+                rateStr += ((rate % 100 / 10)).ToString();
+                rateStr += ((rate % 10)).ToString();
+                Items[i].SubItems[(int)enumColumn.rate].Text = rateStr;
             }
         }
         Enabled = true;
@@ -143,9 +143,9 @@ class ListViewTeamList : ListView
     /// </summary>
     private void swapList(int x, int y)
     {
-        int bbb = list[x];
+        int temp = list[x];
         list[x] = list[y];
-        list[y] = bbb;
+        list[y] = temp;
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ class Record
 	// 記録を更新する
 	public static void update()
 	{
-		string fullname = "複数名";
+		string several = "複数名";
 		for (int i = 0; i < Fighter.data.len; i++)
 		{
 			Fighter f = Fighter.data[i];
@@ -106,7 +106,7 @@ class Record
 				else if (data[enumTitle.win].record == f.win && f.getFullName() != data[enumTitle.win].holder)
 				{
 					data[enumTitle.win].year = App.year;
-					data[enumTitle.win].holder = fullname;
+					data[enumTitle.win].holder = several;
 				}
 
 				// 最多連勝
@@ -122,7 +122,7 @@ class Record
 				)
 				{
 					data[enumTitle.successiveWin].year = App.year;
-					data[enumTitle.successiveWin].holder = fullname;
+					data[enumTitle.successiveWin].holder = several;
 				}
 
 				// 最高年俸
@@ -136,7 +136,7 @@ class Record
 				else if (data[enumTitle.salary].record == f.salary && f.getFullName() != data[enumTitle.salary].holder)
 				{
 					data[enumTitle.salary].year = App.year;
-					data[enumTitle.salary].holder = fullname;
+					data[enumTitle.salary].holder = several;
 				}
 
 				// 不敗神話
@@ -152,7 +152,7 @@ class Record
 					else if (data[enumTitle.matchless].record == f.win && f.getFullName() != data[enumTitle.matchless].holder)
 					{
 						data[enumTitle.matchless].year = App.year;
-						data[enumTitle.matchless].holder = fullname;
+						data[enumTitle.matchless].holder = several;
 					}
 				}
 
