@@ -9,7 +9,7 @@ class File {
 	public static string fullName = "";
 	public const string ext = "kds";
 	public const string defaultName = "無題." + ext;
-	static string filter = string.Format("save files (*." + ext + ")|*." + ext + "|All files (*.*)|*.*");
+	static string filter = "save files (*." + ext + ")|*." + ext + "|All files (*.*)|*.*";
 
 	static void message(Exception e) {
 		MessageBox.Show(e.Message, "セーブデータ読み込みエラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -512,20 +512,20 @@ class FormEditFighter : Form
 		Text += " - 選手エディット";
 
 		float power  = Fighter.getPower(
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text)),
+									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text),
 									Convert.ToSingle(                                                  comboBoxHeight.Text),
 									(Fighter.enumSex)										                                  comboBoxSex.SelectedIndex,
 									Convert.ToInt32(                                                      comboBoxAge.Text));
 		labelPower. Text = statusToRank(power);
 		float speed  = Fighter.getSpeed(
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.speed ].Text)),
+									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.speed ].Text),
 									Convert.ToInt32(                                                   comboBoxAge.   Text),
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text)));
+									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text));
 		labelSpeed. Text = statusToRank(speed);
 		float stamina  = Fighter.getStamina(
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.stamina].Text)),
+									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.stamina].Text),
 									Convert.ToInt32(                                                    comboBoxAge.Text),
-									Convert.ToSingle(rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text)));
+									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text));
 		labelStamina. Text = statusToRank(stamina);
 		float weight = Fighter.getWeight(
 									Convert.ToSingle(										comboBoxHeight.Text),

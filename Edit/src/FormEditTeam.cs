@@ -115,9 +115,8 @@ class FormEditTeam : Form {
 		if(new FormEditTeamMasterSelect(team).ShowDialog() == DialogResult.Cancel) {
 			return;
 		}
-		var master = FormEditTeamMasterSelect.selectedFighter;
-		this.master = master;
-		textBoxMaster.Text = Fighter.data[this.master].getFullName();
+		master = FormEditTeamMasterSelect.selectedFighter;
+		textBoxMaster.Text = Fighter.data[master].getFullName();
 	}
 	void buttonAccept_Click(object seder, System.EventArgs e) {
 		if(textBoxName.Text == "") {

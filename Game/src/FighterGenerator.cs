@@ -190,100 +190,98 @@ class FighterGenerator
 
 	private static void fixStatus(Fighter _fighter)
 	{
-		Fighter rfighter = _fighter;
-
-		switch (rfighter.style)
+		switch (_fighter.style)
 		{
 			case Fighter.enumStyle.none:
-				rfighter.status[0] *= 0.2f;
-				rfighter.status[1] *= 0.2f;
-				rfighter.status[2] *= 0.2f;
-				rfighter.status[3] *= 0.2f;
-				rfighter.status[4] *= 0.2f;
-				rfighter.status[5] *= 0.1f;
-				rfighter.status[6] *= 0.1f;
-				rfighter.status[7] *= 0.1f;
+				_fighter.status[0] *= 0.2f;
+				_fighter.status[1] *= 0.2f;
+				_fighter.status[2] *= 0.2f;
+				_fighter.status[3] *= 0.2f;
+				_fighter.status[4] *= 0.2f;
+				_fighter.status[5] *= 0.1f;
+				_fighter.status[6] *= 0.1f;
+				_fighter.status[7] *= 0.1f;
 				break;
 			case Fighter.enumStyle.karate:
 			case Fighter.enumStyle.kick:
-				rfighter.status[0] *= 0.75f;
-				rfighter.status[1] *= 1.0f;
-				rfighter.status[3] *= 1.0f;
-				rfighter.status[4] *= 1.0f;
-				rfighter.status[2] *= 0.75f;
-				rfighter.status[5] *= 1.0f;
-				rfighter.status[6] *= 0.1f;
-				rfighter.status[7] *= 0.1f;
+				_fighter.status[0] *= 0.75f;
+				_fighter.status[1] *= 1.0f;
+				_fighter.status[3] *= 1.0f;
+				_fighter.status[4] *= 1.0f;
+				_fighter.status[2] *= 0.75f;
+				_fighter.status[5] *= 1.0f;
+				_fighter.status[6] *= 0.1f;
+				_fighter.status[7] *= 0.1f;
 				break;
 			case Fighter.enumStyle.boxing:
-				rfighter.status[0] *= 0.75f;
-				rfighter.status[1] *= 1.0f;
-				rfighter.status[3] *= 1.0f;
-				rfighter.status[4] *= 1.0f;
-				rfighter.status[2] *= 1.0f;
-				rfighter.status[5] *= 1.0f;
-				rfighter.status[6] *= 0.1f;
-				rfighter.status[7] *= 0.1f;
+				_fighter.status[0] *= 0.75f;
+				_fighter.status[1] *= 1.0f;
+				_fighter.status[3] *= 1.0f;
+				_fighter.status[4] *= 1.0f;
+				_fighter.status[2] *= 1.0f;
+				_fighter.status[5] *= 1.0f;
+				_fighter.status[6] *= 0.1f;
+				_fighter.status[7] *= 0.1f;
 				break;
 			case Fighter.enumStyle.sumo:
-				rfighter.status[0] *= 1.0f;
-				rfighter.status[1] *= 0.5f;
-				rfighter.status[2] *= 0.25f;
-				rfighter.status[3] *= 0.5f;
-				rfighter.status[4] *= 0.5f;
-				rfighter.status[5] *= 0.25f;
-				rfighter.status[6] *= 1.0f;
-				rfighter.status[7] *= 0.1f;
+				_fighter.status[0] *= 1.0f;
+				_fighter.status[1] *= 0.5f;
+				_fighter.status[2] *= 0.25f;
+				_fighter.status[3] *= 0.5f;
+				_fighter.status[4] *= 0.5f;
+				_fighter.status[5] *= 0.25f;
+				_fighter.status[6] *= 1.0f;
+				_fighter.status[7] *= 0.1f;
 				break;
 			case Fighter.enumStyle.judo:
-				rfighter.status[0] *= 0.75f;
-				rfighter.status[1] *= 0.5f;
-				rfighter.status[2] *= 0.5f;
-				rfighter.status[3] *= 0.5f;
-				rfighter.status[4] *= 0.75f;
-				rfighter.status[5] *= 0.1f;
-				rfighter.status[6] *= 1.0f;
-				rfighter.status[7] *= 0.75f;
+				_fighter.status[0] *= 0.75f;
+				_fighter.status[1] *= 0.5f;
+				_fighter.status[2] *= 0.5f;
+				_fighter.status[3] *= 0.5f;
+				_fighter.status[4] *= 0.75f;
+				_fighter.status[5] *= 0.1f;
+				_fighter.status[6] *= 1.0f;
+				_fighter.status[7] *= 0.75f;
 				break;
 			case Fighter.enumStyle.jiujitsu:
-				rfighter.status[0] *= 0.75f;
-				rfighter.status[1] *= 0.75f;
-				rfighter.status[2] *= 0.5f;
-				rfighter.status[3] *= 0.75f;
-				rfighter.status[4] *= 0.75f;
-				rfighter.status[5] *= 0.25f;
-				rfighter.status[6] *= 0.75f;
-				rfighter.status[7] *= 1.0f;
+				_fighter.status[0] *= 0.75f;
+				_fighter.status[1] *= 0.75f;
+				_fighter.status[2] *= 0.5f;
+				_fighter.status[3] *= 0.75f;
+				_fighter.status[4] *= 0.75f;
+				_fighter.status[5] *= 0.25f;
+				_fighter.status[6] *= 0.75f;
+				_fighter.status[7] *= 1.0f;
 				break;
 			case Fighter.enumStyle.wrestling:
-				rfighter.status[0] *= 1.0f;
-				rfighter.status[1] *= 0.75f;
-				rfighter.status[2] *= 0.5f;
-				rfighter.status[3] *= 0.75f;
-				rfighter.status[4] *= 0.75f;
-				rfighter.status[5] *= 0.1f;
-				rfighter.status[6] *= 1.0f;
-				rfighter.status[7] *= 0.5f;
+				_fighter.status[0] *= 1.0f;
+				_fighter.status[1] *= 0.75f;
+				_fighter.status[2] *= 0.5f;
+				_fighter.status[3] *= 0.75f;
+				_fighter.status[4] *= 0.75f;
+				_fighter.status[5] *= 0.1f;
+				_fighter.status[6] *= 1.0f;
+				_fighter.status[7] *= 0.5f;
 				break;
 			case Fighter.enumStyle.valetudo:
-				rfighter.status[0] *= 0.75f;
-				rfighter.status[1] *= 0.75f;
-				rfighter.status[2] *= 0.5f;
-				rfighter.status[3] *= 0.75f;
-				rfighter.status[4] *= 0.75f;
-				rfighter.status[5] *= 0.75f;
-				rfighter.status[6] *= 0.75f;
-				rfighter.status[7] *= 0.75f;
+				_fighter.status[0] *= 0.75f;
+				_fighter.status[1] *= 0.75f;
+				_fighter.status[2] *= 0.5f;
+				_fighter.status[3] *= 0.75f;
+				_fighter.status[4] *= 0.75f;
+				_fighter.status[5] *= 0.75f;
+				_fighter.status[6] *= 0.75f;
+				_fighter.status[7] *= 0.75f;
 				break;
 			case Fighter.enumStyle.sambo:
-				rfighter.status[0] *= 0.75f;
-				rfighter.status[1] *= 0.75f;
-				rfighter.status[2] *= 0.5f;
-				rfighter.status[3] *= 0.75f;
-				rfighter.status[4] *= 0.75f;
-				rfighter.status[5] *= 0.5f;
-				rfighter.status[6] *= 0.75f;
-				rfighter.status[7] *= 1.0f;
+				_fighter.status[0] *= 0.75f;
+				_fighter.status[1] *= 0.75f;
+				_fighter.status[2] *= 0.5f;
+				_fighter.status[3] *= 0.75f;
+				_fighter.status[4] *= 0.75f;
+				_fighter.status[5] *= 0.5f;
+				_fighter.status[6] *= 0.75f;
+				_fighter.status[7] *= 1.0f;
 				break;
 		}
 	}
@@ -346,8 +344,7 @@ class FighterGenerator
 		// キャリア(格闘技経験)
 		Fighter.enumStyle type = Fighter.enumStyle.none; 
 		if (fighter.from == "アメリカ") {
-			int roll = random.Next(5);
-			switch (roll) {
+			switch (random.Next(5)) {
 				case 0:
 					type = Fighter.enumStyle.karate;
 					break;
@@ -365,8 +362,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "ブラジル") {
-			int roll = random.Next(3);
-			switch (roll) {
+			switch (random.Next(3)) {
 				case 0:
 					type = Fighter.enumStyle.karate;
 					break;
@@ -378,8 +374,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "ロシア") {
-			int roll = random.Next(5);
-			switch (roll) {
+			switch (random.Next(5)) {
 				case 0:
 					type = Fighter.enumStyle.karate;
 					break;
@@ -397,8 +392,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "オランダ") {
-			int roll = random.Next(3);
-			switch (roll) {
+			switch (random.Next(3)) {
 				case 0:
 					type = Fighter.enumStyle.kick;
 					break;
@@ -516,8 +510,7 @@ class FighterGenerator
 		// traning(格闘技経験)
 		Fighter.enumStyle type = Fighter.enumStyle.none;
 		if (fighter.from == "アメリカ") {
-			int roll = random.Next(6);
-			switch (roll) {
+			switch (random.Next(6)) {
 				case 0:
 					type = Fighter.enumStyle.karate;
 					break;
@@ -538,8 +531,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "ブラジル") {
-			int roll = random.Next(3);
-			switch (roll) {
+			switch (random.Next(3)) {
 				case 0:
 					type = Fighter.enumStyle.karate;
 					break;
@@ -551,8 +543,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "ロシア") {
-			int roll = random.Next(6);
-			switch (roll) {
+			switch (random.Next(6)) {
 				case 0:
 					type = Fighter.enumStyle.karate;
 					break;
@@ -573,8 +564,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "オランダ") {
-			int roll = random.Next(3);
-			switch (roll) {
+			switch (random.Next(3)) {
 				case 0:
 					type = Fighter.enumStyle.kick;
 					break;
@@ -672,8 +662,7 @@ class FighterGenerator
 		Fighter.enumStyle type = Fighter.enumStyle.none;
 
 		if (fighter.from == "アメリカ") {
-			int roll = random.Next(3);
-			switch (roll) {
+			switch (random.Next(3)) {
 				case 0:
 					type = Fighter.enumStyle.boxing;
 					break;
@@ -685,8 +674,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "ブラジル") {
-			int roll = random.Next(3);
-			switch (roll) {
+			switch (random.Next(3)) {
 				case 0:
 					type = Fighter.enumStyle.karate;
 					break;
@@ -698,8 +686,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "ロシア") {
-			int roll = random.Next(3);
-			switch (roll) {
+			switch (random.Next(3)) {
 				case 0:
 					type = Fighter.enumStyle.wrestling;
 					break;
@@ -711,8 +698,7 @@ class FighterGenerator
 					break;
 			}
 		} else if (fighter.from == "オランダ") {
-			int roll = random.Next(2);
-			switch (roll) {
+			switch (random.Next(2)) {
 				case 0:
 					type = Fighter.enumStyle.kick;
 					break;

@@ -27,7 +27,6 @@ class FormEventCard : Form{
 
 		this.Controls.Add( buttonAccept = new Button() );
 		buttonAccept.Text = "進行";
-		buttonAccept.Top = this.ClientSize.Height - buttonAccept.Height;
 		buttonAccept.Click += new EventHandler( buttonAccept_Click );
 		buttonAccept.Top = y;
 		AcceptButton = buttonAccept;
@@ -168,41 +167,40 @@ class FormEventCard : Form{
 
 		// トーナメント
 		if( data.type == Event.enumType.tournament ){
-			Event d = data;
 			switch( matchNo ){
 				case 0:	// １回戦 第１試合 勝者を準決勝 第１試合に
-					d.card[4,0] = (d.result[0,0] == Event.enumResult.win) ? d.card[0,0] : d.card[0,1];
+					data.card[4,0] = (data.result[0,0] == Event.enumResult.win) ? data.card[0,0] : data.card[0,1];
 					break;
 
 				case 1:	// １回戦 第２試合 勝者を準決勝 第２試合に
-					d.card[4,1] = (d.result[1,0] == Event.enumResult.win) ? d.card[1,0] : d.card[1,1];
+					data.card[4,1] = (data.result[1,0] == Event.enumResult.win) ? data.card[1,0] : data.card[1,1];
 					break;
 
 				case 2:	// １回戦 第３試合 勝者を準決勝 第３試合に
-					d.card[5,0] = (d.result[2,0] == Event.enumResult.win) ? d.card[2,0] : d.card[2,1];
+					data.card[5,0] = (data.result[2,0] == Event.enumResult.win) ? data.card[2,0] : data.card[2,1];
 					break;
 
 				case 3:	// １回戦 第４試合 勝者を準決勝 第４試合に
-					d.card[5,1] = (d.result[3,0] == Event.enumResult.win) ? d.card[3,0] : d.card[3,1];
+					data.card[5,1] = (data.result[3,0] == Event.enumResult.win) ? data.card[3,0] : data.card[3,1];
 					break;
 
 				case 4:	// 準決勝 第１試合 連勝なら、勝者を優勝決定戦 第１試合、敗者を３位決定戦 第１試合に
-					if( d.result[4,0] == Event.enumResult.win ){
-						d.card[6,0] = d.card[4,1];
-						d.card[7,0] = d.card[4,0];
+					if( data.result[4,0] == Event.enumResult.win ){
+						data.card[6,0] = data.card[4,1];
+						data.card[7,0] = data.card[4,0];
 					}else{
-						d.card[6,0] = d.card[4,0];
-						d.card[7,0] = d.card[4,1];
+						data.card[6,0] = data.card[4,0];
+						data.card[7,0] = data.card[4,1];
 					}
 					break;
 
 				case 5:	// 準決勝 第２試合 連勝なら、勝者を優勝決定戦 第２試合、敗者を３位決定戦 第２試合に
-					if( d.result[5,0] == Event.enumResult.win ){
-						d.card[6,1] = d.card[5,1];
-						d.card[7,1] = d.card[5,0];
+					if( data.result[5,0] == Event.enumResult.win ){
+						data.card[6,1] = data.card[5,1];
+						data.card[7,1] = data.card[5,0];
 					}else{
-						d.card[6,1] = d.card[5,0];
-						d.card[7,1] = d.card[5,1];
+						data.card[6,1] = data.card[5,0];
+						data.card[7,1] = data.card[5,1];
 					}
 					break;
 			}

@@ -39,9 +39,9 @@ class FormScout : Form
         }
 
         //ステータスバーを作成
-        StatusBar sb = statusBar = new StatusBar();
-        this.Controls.Add(sb);
-        sb.ShowPanels = true;
+        statusBar = new StatusBar();
+        this.Controls.Add(statusBar);
+        statusBar.ShowPanels = true;
         StatusBar.StatusBarPanelCollection panels = statusBar.Panels;
         panels.Add("");
         panels[panels.Count - 1].AutoSize = StatusBarPanelAutoSize.Contents;

@@ -14,7 +14,7 @@ class FormSelectEventTeam : Form
         this.Size = new Size(640, 320);
         
         // 団体リスト作成
-        Controls.Add((Control)(listView = new ListViewTeamList()));
+        Controls.Add(listView = new ListViewTeamList());
         listView.Dock = DockStyle.Fill;
 
         // ダブルクリックチェック

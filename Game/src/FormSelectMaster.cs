@@ -59,7 +59,6 @@ public class FormSelectMaster : Form
     // リストがダブルクリックされたら
     private void doubleClick(object sender, EventArgs e)
     {
-        ListViewFighterList listView = this.listView;
         // クリックされた選手
         Fighter fighter = Fighter.data[listView.list[listView.SelectedIndices[0]]];
 

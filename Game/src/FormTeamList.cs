@@ -14,7 +14,7 @@ class FormTeamList : Form
         this.Size = new Size(640, 320);
         
         // 団体リスト
-        Controls.Add((Control) (listView = new ListViewTeamList()));
+        Controls.Add(listView = new ListViewTeamList());
         listView.DoubleClick += listView_DoubleClick;
     }
 

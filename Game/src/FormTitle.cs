@@ -52,7 +52,7 @@ class FormTitle : Form
 
         #region タイトルラベル作成
         Label label;
-        this.Controls.Add((Control) (label = new Label()));
+        this.Controls.Add(label = new Label());
         label.Text = "格闘技団体シミュレータ";
 
         // タイトル位置、大きさ、フォント
@@ -74,7 +74,7 @@ class FormTitle : Form
         #region ボタン作成
         for (int i = 0; i < button.Length; i++)
         {
-            this.Controls.Add((Control) (button[i] = new Button()));
+            this.Controls.Add(button[i] = new Button());
             // ボタンの大きさ、位置の設定
             button[i].Width = ClientSize.Width / 2;
             button[i].Top = y + button[i].Height * ((i + 1) * 2);

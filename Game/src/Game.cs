@@ -150,57 +150,52 @@ public class Game {
 				Team.turn = -1;
 
 				{
-					{
-						for (int i = 0; i < Fighter.data.len; i++) {
-							var f = Fighter.data[i];
-							if (f != null) {
-								if (Fighter.woundBorder <= f.wound || 100 <= f.tired)
-									f.traning = Traning.enumType.rest;
-								f.doTraning();
-								if (f.tired == 0 && f.wound == 0 && f.traning == Traning.enumType.rest) {
-									f.traning = Traning.enumType.normal;
-								}
-
-								FormMain.performStep();
+					for (int i = 0; i < Fighter.data.len; i++) {
+						var f = Fighter.data[i];
+						if (f != null) {
+							if (Fighter.woundBorder <= f.wound || 100 <= f.tired)
+								f.traning = Traning.enumType.rest;
+							f.doTraning();
+							if (f.tired == 0 && f.wound == 0 && f.traning == Traning.enumType.rest) {
+								f.traning = Traning.enumType.normal;
 							}
+
+							FormMain.performStep();
 						}
-				}}
+					}
+				}
 				{
 					for (int i = 0; i < Event.data.len; i++) {
 						if (Event.data[i] != null) {
-							bool teamout = false;
-
 							bool watchFlag = false;
 
-							if (!teamout) {
-								bool teamPlayer = false;
-								for (int j = 0; j < Event.cardMaxLen; j++) {
-									if (0 <= Event.data[i].card[j, 0] && 0 <= Event.data[i].card[j, 1]) {
-										if (Fighter.data[Event.data[i].card[j, 0]].team == App.playerTeam ||
-											Fighter.data[Event.data[i].card[j, 1]].team == App.playerTeam
-										) {
-											teamPlayer = true;
-											break;
-										}
+							bool teamPlayer = false;
+							for (int j = 0; j < Event.cardMaxLen; j++) {
+								if (0 <= Event.data[i].card[j, 0] && 0 <= Event.data[i].card[j, 1]) {
+									if (Fighter.data[Event.data[i].card[j, 0]].team == App.playerTeam ||
+										Fighter.data[Event.data[i].card[j, 1]].team == App.playerTeam
+									) {
+										teamPlayer = true;
+										break;
 									}
 								}
+							}
 
-								if (Option.watch == Option.enumWatch.none) {
-									watchFlag = false;
-								} else if (Option.watch == Option.enumWatch.playerOnly && !teamPlayer) {
-									watchFlag = false;
-								} else {
-									switch (MessageBox.Show(
-										Event.data[i].getName() + " が始まります。\n観戦しますか？",
-										"格闘技団体シミュレータ", MessageBoxButtons.YesNo, MessageBoxIcon.Question
-									)) {
-										case DialogResult.Yes:
-											watchFlag = true;
-											break;
-										case DialogResult.No:
-											watchFlag = false;
-											break;
-									}
+							if (Option.watch == Option.enumWatch.none) {
+								watchFlag = false;
+							} else if (Option.watch == Option.enumWatch.playerOnly && !teamPlayer) {
+								watchFlag = false;
+							} else {
+								switch (MessageBox.Show(
+									Event.data[i].getName() + " が始まります。\n観戦しますか？",
+									"格闘技団体シミュレータ", MessageBoxButtons.YesNo, MessageBoxIcon.Question
+								)) {
+									case DialogResult.Yes:
+										watchFlag = true;
+										break;
+									case DialogResult.No:
+										watchFlag = false;
+										break;
 								}
 							}
 
@@ -296,7 +291,6 @@ public class Game {
 						if (t.getFighterCount() <= 0) {
 							if (i != App.playerTeam) {
 								TabPageLog.writeLine(t.name + " が解散しました。");
-								t = null;
 								Team.data[i] = null;
 							}
 						} else if (t.master < 0) {

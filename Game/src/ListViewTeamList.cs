@@ -128,8 +128,7 @@ class ListViewTeamList : ListView
             int rate = (int)(team.getRate() * 100);
             string rateStr;
             {
-                int i5 = rate / 100;
-                rateStr = i5.ToString() + ".";
+                rateStr = (rate / 100).ToString() + ".";
                 rateStr += ((rate % 100 / 10)).ToString();
                 rateStr += ((rate % 10)).ToString();
                 Items[i].SubItems[(int)enumColumn.rate].Text = rateStr;

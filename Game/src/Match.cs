@@ -70,8 +70,7 @@ class Match
         {
             case Event.enumType.normal:
             case Event.enumType.team:
-                int dialog1 = random.Next(6);
-                switch (dialog1)
+                switch (random.Next(6))
                 {
                     case 0: log += "一体どちらが強いのか？"; break;
                     case 1: log += "待ってましたこのカード、"; break;
@@ -99,8 +98,7 @@ class Match
 
         log += "\r\n" + fighter[0].getFullName() + " 対 " + fighter[1].getFullName() + "\r\n";
 
-        int dialog2 = random.Next(4);
-        switch (dialog2)
+        switch (random.Next(4))
         {
             case 0: log += "間もなく試合開始です。"; break;
             case 1: log += "間もなくゴングです。"; break;
@@ -130,8 +128,7 @@ class Match
 
     public static string getTimeString()
     {
-        string s = (second / 60) + "分" + (second % 60) + "秒";
-        return s;
+        return (second / 60) + "分" + (second % 60) + "秒";
     }
 
 
