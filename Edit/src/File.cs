@@ -94,29 +94,29 @@ class File {
 
 				writer.Write(Event.data.count);
 				for(var i=0; i<Event.data.len; i++) {
-					var cell = Event.data[i];
-					if(cell != null) {
+					var e = Event.data[i];
+					if(e != null) {
 						writer.Write(i);
 						for(var j=0; j<Event.cardMaxLen; j++) {
 							for(var k=0; k<2; k++) {
-								writer.Write(cell.card[j, k]);
-								writer.Write((int)cell.result[j, k]);
+								writer.Write(e.card[j, k]);
+								writer.Write((int)e.result[j, k]);
 							}
-							writer.Write(cell.detail[j]);
+							writer.Write(e.detail[j]);
 						}
-						writer.Write((int)cell.type);
-						writer.Write(cell.team[0]);
-						writer.Write(cell.team[1]);
-						writer.Write((int)cell.place);
-						writer.Write((int)cell.fee);
+						writer.Write((int)e.type);
+						writer.Write(e.team[0]);
+						writer.Write(e.team[1]);
+						writer.Write((int)e.place);
+						writer.Write((int)e.fee);
 					}
 				}
                 for (var i = 0; i < Record.data.len; i++) {
-                    var recorder = Record.data[i];
-                    writer.Write(recorder.title);
-                    writer.Write(recorder.year);
-                    writer.Write(recorder.holder);
-                    writer.Write(recorder.record);
+                    var record = Record.data[i];
+                    writer.Write(record.title);
+                    writer.Write(record.year);
+                    writer.Write(record.holder);
+                    writer.Write(record.record);
                 }
 
 				writer.Write((int)Option.watch);
@@ -205,21 +205,21 @@ class File {
 				var eventCount = reader.ReadInt32();
 				for(var i=0; i<eventCount; i++) {
 					var id = reader.ReadInt32();
-					var cell = Event.data[id] = new Event(id);
+					var e = Event.data[id] = new Event(id);
 					for(var j=0; j<Event.cardMaxLen; j++) {
 						for(var k=0; k<2; k++) {
-							cell.card[j, k] = reader.ReadInt32();
-							cell.result[j, k] = (Event.enumResult)reader.ReadInt32();
+							e.card[j, k] = reader.ReadInt32();
+							e.result[j, k] = (Event.enumResult)reader.ReadInt32();
 						}
-						cell.detail[j] = reader.ReadString();
+						e.detail[j] = reader.ReadString();
 					}
-					cell.type = (Event.enumType)reader.ReadInt32();
-					cell.team = new int[]{
+					e.type = (Event.enumType)reader.ReadInt32();
+					e.team = new int[]{
 						reader.ReadInt32(),
 						reader.ReadInt32()
 					};
-					cell.place = (Place.enumType)reader.ReadInt32();
-					cell.fee = (Fee.enumType)reader.ReadInt32();
+					e.place = (Place.enumType)reader.ReadInt32();
+					e.fee = (Fee.enumType)reader.ReadInt32();
 				}
                 Record.data.reset();
                 for (var i = 0; i < Record.data.len; i++) {

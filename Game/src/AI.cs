@@ -189,14 +189,14 @@ class AI
         Event.data[_team.id] = null;
 
         // カードを組める選手のリストを作る
-        int[] list2 = new int[Fighter.data.len];
+        int[] entrants = new int[Fighter.data.len];
         int fighterCount = 0;
         for (int i = 0; i < Fighter.data.len; i++)
         {
             if (Fighter.data[i] != null && Fighter.data[i].team == _team.id && Event.checkFighterEntry(i) == false
                 && Fighter.data[i].tired <= 0f && Fighter.data[i].wound <= 0f)
             {   // 参加していなくて>>疲労と怪我の状態がよくて
-                list2[fighterCount++] = i;
+                entrants[fighterCount++] = i;
             }
         }
 
@@ -212,11 +212,11 @@ class AI
                 swapFlag = false;
                 for (int i = 0; i < fighterCount - 1; i++)
                 {
-                    if (Fighter.data[list2[i]].popularity < Fighter.data[list2[i + 1]].popularity)
+                    if (Fighter.data[entrants[i]].popularity < Fighter.data[entrants[i + 1]].popularity)
                     {
-                        int temp = list2[i];
-                        list2[i] = list2[i + 1];
-                        list2[i + 1] = temp;
+                        int temp = entrants[i];
+                        entrants[i] = entrants[i + 1];
+                        entrants[i + 1] = temp;
                         swapFlag = true;
                     }
                 }

@@ -352,7 +352,7 @@ class Event
 				{
 					if (0 <= _team[i])
 					{
-						int[] temp2 = new int[Fighter.data.len];
+						int[] tempTeam = new int[Fighter.data.len];
 
 						// ソートのために対象団体の選手のデータ番号だけを記録
 						for (int j = 0; j < Fighter.data.len; j++)
@@ -362,7 +362,7 @@ class Event
 								&& f.wound <= 0 && f.tired <= 0
 							)
 							{
-								temp2[counts[i]++] = j;
+								tempTeam[counts[i]++] = j;
 							}
 						}
 
@@ -370,23 +370,23 @@ class Event
 						if (2 <= counts[i])
 						{
 							//ソート
-							bool sort2;
+							bool sortTeam;
 							do
 							{
-								sort2 = false;
+								sortTeam = false;
 								for (int j = 0; j < counts[i] - 1; j++)
 								{
-									Fighter f1 = Fighter.data[temp2[j]];
-									Fighter f2 = Fighter.data[temp2[j + 1]];
+									Fighter f1 = Fighter.data[tempTeam[j]];
+									Fighter f2 = Fighter.data[tempTeam[j + 1]];
 									if (f1.popularity < f2.popularity)
 									{
-										int keepFighter = temp2[j];
-										temp2[j] = temp2[j + 1];
-										temp2[j + 1] = keepFighter;
-										sort2 = true;
+										int keepFighter = tempTeam[j];
+										tempTeam[j] = tempTeam[j + 1];
+										tempTeam[j + 1] = keepFighter;
+										sortTeam = true;
 									}
 								}
-							} while (sort2);
+							} while (sortTeam);
 						}
 
 						// 最大試合出場数を超えていたら、人気上位で出場メンバーを確定
@@ -400,7 +400,7 @@ class Event
 						}
 						for (int j = 0; j < counts[i]; j++)
 						{
-							data[_id].card[counts[i] - 1 - j, i] = temp2[j];
+							data[_id].card[counts[i] - 1 - j, i] = tempTeam[j];
 						}
 					}
 				}
@@ -445,10 +445,10 @@ class Event
 				}
 
 				//ソート
-				bool t_sort;
+				bool sortTournament;
 				do
 				{
-					t_sort = false;
+					sortTournament = false;
 					for (int i = 0; i < lenTournament - 1; i++)
 					{
 						Fighter f1 = Fighter.data[tempTournament[i]];
@@ -458,10 +458,10 @@ class Event
 							int keepFighter = tempTournament[i];
 							tempTournament[i] = tempTournament[i + 1];
 							tempTournament[i + 1] = keepFighter;
-							t_sort = true;
+							sortTournament = true;
 						}
 					}
-				} while (t_sort);
+				} while (sortTournament);
 				data[_id].card[0, 0] = tempTournament[4];
 				data[_id].card[0, 1] = tempTournament[3];
 				data[_id].card[1, 0] = tempTournament[6];
