@@ -133,8 +133,8 @@ class ListViewFighterList : ListView	{
 			check = false;
 			for(int i = 0; i < listLen - 1; i++) {
 				Fighter[] fighter = {
-					reverse[(int)_column] ? Fighter.data[list[i + 1]] : Fighter.data[list[i]],
-					reverse[(int)_column] ? Fighter.data[list[i]] : Fighter.data[list[i + 1]],
+					reverse[_column] ? Fighter.data[list[i + 1]] : Fighter.data[list[i]],
+					reverse[_column] ? Fighter.data[list[i]] : Fighter.data[list[i + 1]],
 				};
 				bool sort = false;
 				switch(_column) {

@@ -148,9 +148,9 @@ class ListViewFighterList : ListView{
 				Util.statusToString(fighter.getStamina()),
 				Util.statusToString(fighter.getFight()),
 				Util.statusToString(fighter.getPatience()),
-				Util.statusToString(fighter.status[5]),
-				Util.statusToString(fighter.status[6]),
-				Util.statusToString(fighter.status[7]),
+				Util.statusToString(fighter.status[(int)Fighter.enumStatus.strike]),
+				Util.statusToString(fighter.status[(int)Fighter.enumStatus.tackle]),
+				Util.statusToString(fighter.status[(int)Fighter.enumStatus.grapple]),
 			} ) );
 
 			bar.Value++;
@@ -372,21 +372,21 @@ class ListViewFighterList : ListView{
 					}
 
 					case ListViewFighterList.enumColumn.strike:{
-						if( fighter[0].status[5]+float.Epsilon < fighter[1].status[5] ){
+						if( fighter[0].status[(int)Fighter.enumStatus.strike]+float.Epsilon < fighter[1].status[(int)Fighter.enumStatus.strike] ){
 							sort = true;
 						}
 						break;
 					}
 
 					case ListViewFighterList.enumColumn.tackle:{
-						if( fighter[0].status[6]+float.Epsilon < fighter[1].status[6] ){
+						if( fighter[0].status[(int)Fighter.enumStatus.tackle]+float.Epsilon < fighter[1].status[(int)Fighter.enumStatus.tackle] ){
 							sort = true;
 						}
 						break;
 					}
 
 					case ListViewFighterList.enumColumn.grapple:{
-						if( fighter[0].status[7]+float.Epsilon < fighter[1].status[7] ){
+						if( fighter[0].status[(int)Fighter.enumStatus.grapple]+float.Epsilon < fighter[1].status[(int)Fighter.enumStatus.grapple] ){
 							sort = true;
 						}
 						break;
