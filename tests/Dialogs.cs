@@ -9,17 +9,17 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Answers the dialogs that the code under test shows, as a user would: each answer acts on
-// the top-most open form once it is no longer the form answered last. A form left with no
-// answer two seconds after the last one (the forms beneath a closing dialog wait for its loop
-// to end), or one left waiting over 60 seconds, is closed; Seen keeps the text of each form shown.
+// the top-most open form once it is no longer the form answered last and has stayed on top a
+// moment (a dialog that has just hidden above it may not have ended its loop yet). A form left
+// with no answer, or one left waiting over 60 seconds, is closed; Seen keeps the text of each form shown.
 sealed class Dialogs : IDisposable
 {
     readonly Queue<Func<Form, bool>> answers;
     readonly Timer timer = new Timer { Interval = 10 };
     public readonly List<string> Seen = new List<string>(); // title and message of each form shown
     readonly HashSet<Form> shown = new HashSet<Form>();
-    Form last;
-    DateTime lastAnswer = DateTime.Now;
+    Form last, onTop;
+    DateTime lastAnswer = DateTime.Now, onTopSince;
 
     public Dialogs(params Func<Form, bool>[] _answers)
     {
@@ -45,10 +45,15 @@ sealed class Dialogs : IDisposable
             return;
         if (shown.Add(top))
             Seen.Add(text(top));
+        if (top != onTop)
+        {
+            onTop = top;
+            onTopSince = DateTime.Now;
+        }
+        if ((DateTime.Now - onTopSince).TotalMilliseconds < 100)
+            return;
         if (answers.Count == 0)
         {
-            if ((DateTime.Now - lastAnswer).TotalSeconds < 2)
-                return;
             Seen.Add("unexpected: " + text(top));
             last = top;
             top.BeginInvoke((Action)top.Close);
