@@ -84,6 +84,10 @@ public class EditorTests : Scratch
                 field<TextBox>(f, "textBoxName").Text = "北海ジム";
                 field<TextBox>(f, "textBoxMoney").Text = "100000000";
             }, "OK"),
+            DoubleClick((l, i) => ((Edit::ListViewTeamList)l).list[i] == 0),
+            Do(f => field<TextBox>(f, "textBoxMoney").Text += "a"),
+            Click("OK"), // 値が不正です！ puts back the team's 1億
+            Click("OK"),
             Do(f => f.Close())))
         {
             new Edit::FormEditTeamSelect().ShowDialog();

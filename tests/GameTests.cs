@@ -414,7 +414,16 @@ public class GameTests : Scratch
         found(0, 10, 100000000);
         var cpu = found(1, 10, 1000000000);
         found(2, 10, 100000000);
-        using (var d = new Dialogs(Click("Yes"), Click("OK"), Click("OK")))
+        Func<Form, Button[,]> slots = f => (Button[,])typeof(FormSetEventCard).GetField("buttonFighter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+        int[] removed = null;
+        using (var d = new Dialogs(
+            Click("Yes"),
+            On<FormSetEventCard>(Do(f => { removed = new[] { Event.data[1].card[0, 0], Event.data[1].card[0, 1] }; slots(f)[0, 0].PerformClick(); })),
+            Do(f => f.Close()),
+            On<FormSetEventCard>(Do(f => slots(f)[0, 1].PerformClick())),
+            Do(f => f.Close()),
+            Click("OK"),
+            Click("OK")))
         {
             for (int i = 0; i < 200 && !d.Done; i++)
             {
@@ -428,6 +437,8 @@ public class GameTests : Scratch
         Assert.Equal(new[] { 0, 1 }, Event.data[1].team);
         Assert.Equal(0, Fighter.data[Event.data[1].card[0, 0]].team);
         Assert.Equal(1, Fighter.data[Event.data[1].card[0, 1]].team);
+        Assert.Equal(9, Event.getCardCount(1)); // the bout emptied by the player stays off the card
+        Assert.DoesNotContain(Event.data[1].card.Cast<int>(), removed.Contains);
     }
 
     [Fact]

@@ -16,7 +16,7 @@ class FormEditTeam : Form {
 
 	public FormEditTeam(Team _team) {
 		team = _team;
-		money = team.money;
+		lastMoney = money = team.money;
 		master = team.master;
 
 		var y = 0;

@@ -268,6 +268,7 @@ class AI
                         && new FormSetEventCard(Event.enumType.team,_team.id,challengeID,_team.id).ShowDialog() == DialogResult.OK){
                         //受けた
                         MessageBox.Show(_team.name +" の団体対抗戦の挑戦を受けました。","団体対抗戦",MessageBoxButtons.OK,MessageBoxIcon.Information);
+                        flg = true;
                     }else if(2 <= canChallengeLen){
                         //ソートしてプレイヤー団体を末尾へ
                         bool bswapFlag;
