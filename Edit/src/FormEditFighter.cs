@@ -513,22 +513,22 @@ class FormEditFighter : Form
 
 		float power  = Fighter.getPower(
 									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text),
-									Convert.ToSingle(                                                  comboBoxHeight.Text),
+									comboBoxHeight.SelectedIndex,
 									(Fighter.enumSex)										                                  comboBoxSex.SelectedIndex,
-									Convert.ToInt32(                                                      comboBoxAge.Text));
+									comboBoxAge.SelectedIndex);
 		labelPower. Text = statusToRank(power);
 		float speed  = Fighter.getSpeed(
 									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.speed ].Text),
-									Convert.ToInt32(                                                   comboBoxAge.   Text),
+									comboBoxAge.SelectedIndex,
 									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text));
 		labelSpeed. Text = statusToRank(speed);
 		float stamina  = Fighter.getStamina(
 									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.stamina].Text),
-									Convert.ToInt32(                                                    comboBoxAge.Text),
+									comboBoxAge.SelectedIndex,
 									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text));
 		labelStamina. Text = statusToRank(stamina);
 		float weight = Fighter.getWeight(
-									Convert.ToSingle(										comboBoxHeight.Text),
+									comboBoxHeight.SelectedIndex,
 									rankToStatus(comboBoxStatus[(int)Fighter.enumStatus.power].Text));
 		labelWeight.Text = (Convert.ToInt32 (weight)).ToString()+"kg";
 	}
@@ -536,9 +536,8 @@ class FormEditFighter : Form
 
 	void buttonTeam_Click(object snder, EventArgs e)
 	{
-		FormEditFighterTeamSelect form = new FormEditFighterTeamSelect();
-
-		if (form.ShowDialog() != DialogResult.OK) return;
+		using (FormEditFighterTeamSelect form = new FormEditFighterTeamSelect())
+			if (form.ShowDialog() != DialogResult.OK) return;
 
 		team = FormEditFighterTeamSelect.selectedTeam;
 

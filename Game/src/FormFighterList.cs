@@ -41,6 +41,7 @@ class FormFighterList : Form
     private void listView_DoubleClick(object sender, EventArgs e)
     {
         // 情報を開く
-        new FormFighter(listView.list[listView.SelectedIndices[0]]).ShowDialog();
+        using (FormFighter form = new FormFighter(listView.list[listView.SelectedIndices[0]]))
+            form.ShowDialog();
     }
 }

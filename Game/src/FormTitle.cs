@@ -40,7 +40,7 @@ class FormTitle : Form
                 ),
             new MenuItem
                 (
-                "ヘルプ(&F)",
+                "ヘルプ(&H)",
                 new MenuItem[]
                 {
                     new MenuItem("格闘技団体シミュレータ のバージョン情報(&A)", about),

@@ -636,7 +636,7 @@ class Match
                         }
                         stamina[offense] -= Util.fRand(10);
                         stamina[defense] -= damage[offense] * 0.1f;
-                        power[defense] -= damage[defense] * 0.1f;
+                        power[defense] -= damage[offense] * 0.1f;
 
                     }
                     else // 有効撃。グラウンド打撃有効。

@@ -109,13 +109,13 @@ class TabPageTraning : TabPage{
 			return;
 		}
 
-		comboBox.Enabled = true;
 		int id = listViewFighterList.list[listViewFighterList.SelectedIndices[0]];
 		if( id < 0 ){
 			return;
 		}
 
 		Fighter fighter = Fighter.data[id];
+		comboBox.Enabled = !( Fighter.woundBorder <= fighter.wound || 100 <= fighter.tired );
 		fighter.traning = (Traning.enumType)comboBox.SelectedIndex;
 		string m="";
 		switch( (Traning.enumType)comboBox.SelectedIndex ){
