@@ -627,5 +627,16 @@ public class GameTests : Scratch
             Assert.Contains(d.Seen, s => s.Contains("バージョンが違う"));
         }
         Assert.Equal("団体2", Team.data[2].name);
+
+        // 新規 (App.clear) names the next game 無題 again: 上書き保存 asks, the saved game stays
+        byte[] saved = System.IO.File.ReadAllBytes(path);
+        using (var main = new FormMain())
+        using (var d = new Dialogs(f => All(f).OfType<ComboBox>().Any(c => c.Text == "無題.kds") && Click("Cancel")(f)))
+        {
+            App.clear();
+            Raise(main, "save", null, EventArgs.Empty);
+            Assert.True(d.Done, string.Join("\n", d.Seen));
+        }
+        Assert.Equal(saved, System.IO.File.ReadAllBytes(path));
     }
 }

@@ -49,6 +49,7 @@ class App
 
         Team.turn = -1;
         TabPageLog.clear();
+        File.name = File.fullName = "";
     }
 
     // 送金確認表示
